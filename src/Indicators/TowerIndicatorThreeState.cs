@@ -1,0 +1,386 @@
+using System;
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Media;
+using ZalveFen.Common.BaseClasses;
+using ZalveFen.LEDDisplays;
+
+namespace ZalveFen.Indicators
+{
+  /// <summary>
+  /// Defines a Tower indicator with 3 different conditions.  The template has 
+  /// 1 LED for each state, which can be switched on, flashed and given its
+  /// own brush.
+  /// </summary>
+  /// <remarks>
+  /// Part Name: PART_State1, Type: LEDLight
+  /// Part Name: PART_State2, Type: LEDLight
+  /// Part Name: PART_State3, Type: LEDLight
+  /// </remarks>
+  public class TowerIndicatorThreeState:IndicatorBase
+  {
+    #region Dependency Properties
+
+    // 1st state
+    public static readonly DependencyProperty State1BrushProperty = DependencyProperty.Register(
+      "State1Brush",
+      typeof(Brush),
+      typeof(TowerIndicatorThreeState),
+      new PropertyMetadata(Brushes.YellowGreen));
+
+    // 2nd State
+    public static readonly DependencyProperty State2BrushProperty = DependencyProperty.Register(
+      "State2Brush", 
+      typeof(Brush), 
+      typeof(TowerIndicatorThreeState), 
+      new PropertyMetadata(Brushes.Gold));
+
+    // 3rd State
+    public static readonly DependencyProperty State3BrushProperty = DependencyProperty.Register(
+      "State3Brush", 
+      typeof(Brush), 
+      typeof(TowerIndicatorThreeState), 
+      new PropertyMetadata(Brushes.Firebrick));
+
+    // State 1 LED Isn On
+    public static readonly DependencyProperty LEDState1IsOnProperty = DependencyProperty.Register(
+      "LEDState1IsOn",
+      typeof(bool),
+      typeof(TowerIndicatorThreeState),
+      new PropertyMetadata(false));
+
+    // State 2 LED Is On
+    public static readonly DependencyProperty LEDState2IsOnProperty = DependencyProperty.Register(
+      "LEDState2IsOn",
+      typeof(bool),
+      typeof(TowerIndicatorThreeState),
+      new PropertyMetadata(false));
+
+    // State 3 LED Is On
+    public static readonly DependencyProperty LEDState3IsOnProperty = DependencyProperty.Register(
+      "LEDState3IsOn",
+      typeof(bool),
+      typeof(TowerIndicatorThreeState),
+      new PropertyMetadata(false));
+
+    // Indicator 1
+    public static readonly DependencyProperty IndicatorFlashState1Property = DependencyProperty.Register(
+      "IndicatorFlashState1",
+      typeof(bool),
+      typeof(TowerIndicatorThreeState),
+      new PropertyMetadata(false));
+
+    public static readonly DependencyProperty IndicatorFlashState2Property = DependencyProperty.Register(
+      "IndicatorFlashState2",
+      typeof(bool),
+      typeof(TowerIndicatorThreeState),
+      new PropertyMetadata(false));
+
+    public static readonly DependencyProperty IndicatorFlashState3Property = DependencyProperty.Register(
+      "IndicatorFlashState3",
+      typeof(bool),
+      typeof(TowerIndicatorThreeState),
+      new PropertyMetadata(false));
+    #endregion
+
+
+    #region Constructors
+
+    /// <summary>
+    /// Default Constructor
+    /// </summary>
+    public TowerIndicatorThreeState():base("ZalveFen.Indicators.TowerIndicatorThreeState")
+    {
+     
+      // Subscribe to the loaded event
+      this.Loaded += TowerIndicatorThreeState_Loaded;
+    }
+
+
+    /// <summary>
+    /// When the controls template is loaded (applied to control), then 
+    /// this event fires.  We have to wait until the template is loaded to
+    /// be able to parse the parts FindName method
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    void TowerIndicatorThreeState_Loaded(object sender, RoutedEventArgs e)
+    {
+      ChangeFlashDelay();
+      ChangeLEDSettings(StateIndicator.State1);
+      ChangeLEDSettings(StateIndicator.State2);
+      ChangeLEDSettings(StateIndicator.State3);
+    }
+
+
+    # endregion
+
+
+    #region Static Constructor
+
+    /// <summary>
+    /// Static Constructor, setup DependencyProperty Overrides
+    /// </summary>
+    static TowerIndicatorThreeState()
+    {
+      //
+      // Override the default GlareBrush
+      //
+      RadialGradientBrush glare = new RadialGradientBrush();
+      glare.Opacity = 0.5;
+      glare.RadiusX = .5;
+      glare.RadiusY = 2.0;
+
+      GradientStop topStop = new GradientStop(Colors.White, 0);
+      GradientStop bottomStop = new GradientStop(Colors.Transparent, 1);
+      glare.GradientStops.Add(topStop);
+      glare.GradientStops.Add(bottomStop);
+      GlareBrushProperty.OverrideMetadata(typeof(TowerIndicatorThreeState), new PropertyMetadata(glare));
+
+      //
+      // Do nothing to override the other DependencyProperties
+      //
+
+    }
+
+    #endregion
+
+
+    #region CLR Properties
+
+    //
+    // LEDIsOnProperty
+    //
+    [Browsable(true),
+    Category("Appearance"),
+    Description("Get or set the LED state 1 is on.")]
+    public bool LEDState1IsOn
+    {
+      get { return (bool)GetValue(LEDState1IsOnProperty); }
+      set { SetValue(LEDState1IsOnProperty, value); }
+    }
+
+    //
+    // LEDState2IsOnProperty
+    //
+    [Browsable(true),
+    Category("Appearance"),
+    Description("Get or set the LED state 2 is on.")]
+    public bool LEDState2IsOn
+    {
+      get { return (bool)GetValue(LEDState2IsOnProperty); }
+      set { SetValue(LEDState2IsOnProperty, value); }
+    }
+
+    //
+    // LEDState3IsOnProperty
+    //
+    [Browsable(true),
+    Category("Appearance"),
+    Description("Get or set the LED state 3 is on.")]
+    public bool LEDState3IsOn
+    {
+      get { return (bool)GetValue(LEDState3IsOnProperty); }
+      set { SetValue(LEDState3IsOnProperty, value); }
+    }
+
+    //
+    // IndicatorFlashStateProperty
+    //
+    [Browsable(true),
+    Category("Appearance"),
+    Description("Get or set the indicator flash state 1.")]
+    public bool IndicatorFlashState1
+    {
+      get { return (bool)GetValue(IndicatorFlashState1Property); }
+      set { SetValue(IndicatorFlashState1Property, value); }
+    }
+
+    //
+    // IndicatorFlashState2Property
+    //
+    [Browsable(true),
+    Category("Appearance"),
+    Description("Get or set the indicator flash state 2.")]
+    public bool IndicatorFlashState2
+    {
+      get { return (bool)GetValue(IndicatorFlashState2Property); }
+      set { SetValue(IndicatorFlashState2Property, value); }
+    }
+
+    //
+    // IndicatorFlashState3Property
+    //
+    [Browsable(true),
+    Category("Appearance"),
+    Description("Get or set the indicator flash state 3.")]
+    public bool IndicatorFlashState3
+    {
+      get { return (bool)GetValue(IndicatorFlashState3Property); }
+      set { SetValue(IndicatorFlashState3Property, value); }
+    }
+    #endregion
+
+
+    #region CLR Brush Properties
+
+    /// <summary>
+    /// State 1 Brush
+    /// </summary>
+    [Browsable(true),
+    Category("Brushes"),
+    Description("Get or set the state 1 brush.")]
+    public Brush State1Brush
+    {
+      get { return GetValue(State1BrushProperty) as Brush; }
+      set { SetValue(State1BrushProperty, value); }
+    }
+
+    /// <summary>
+    /// State 2 Brush
+    /// </summary>
+    [Browsable(true),
+    Category("Brushes"),
+    Description("Get or set the state 2 brush.")]
+    public Brush State2Brush
+    {
+      get { return GetValue(State2BrushProperty) as Brush; }
+      set { SetValue(State2BrushProperty, value); }
+    }
+
+    /// <summary>
+    /// State 3 Brush
+    /// </summary>
+    [Browsable(true),
+    Category("Brushes"),
+    Description("Get or set the state 3 brush.")]
+    public Brush State3Brush
+    {
+      get { return GetValue(State3BrushProperty) as Brush; }
+      set { SetValue(State3BrushProperty, value); }
+    }
+
+    #endregion
+
+
+    #region Property calbacks
+
+    /// <summary>
+    /// Watch for specific properties to use for updating LEDDisplay sections
+    /// </summary>
+    /// <param name="e"></param>
+    protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+    {
+      base.OnPropertyChanged(e);
+
+      // State 1
+      if (e.Property==State1BrushProperty ||
+        e.Property==IndicatorFlashState1Property ||
+        e.Property==LEDState1IsOnProperty)
+        ChangeLEDSettings(StateIndicator.State1);
+
+      // State 2
+      else if (e.Property == State2BrushProperty ||
+        e.Property == IndicatorFlashState2Property ||
+        e.Property == LEDState2IsOnProperty)
+        ChangeLEDSettings(StateIndicator.State2);
+
+      // State 3
+      else if (e.Property == State3BrushProperty ||
+        e.Property == IndicatorFlashState3Property ||
+        e.Property == LEDState3IsOnProperty)
+        ChangeLEDSettings(StateIndicator.State3);
+
+      // If the flash delay changed, then
+      // just forward the delay on to the LEDs
+      else if (e.Property == IndicatorFlashDelayProperty)
+        ChangeFlashDelay();
+    }
+    #endregion
+
+
+    #region Private methods
+
+    protected enum StateIndicator:int
+    {
+      State1=0,
+      State2=1,
+      State3=2,
+    }
+
+
+    /// <summary>
+    /// Search for the LEDDisplay reference that represents the LED
+    /// indicator shape based upon the newvalue (enum value) passed into
+    /// the method
+    /// </summary>
+    /// <param name="newValue"></param>
+    protected virtual void ChangeLEDSettings(StateIndicator newValue)
+    {
+      try
+      {
+        switch (newValue)
+        {
+          case StateIndicator.State1:
+            LEDLight state1LED = Template.FindName("PART_State1", this) as LEDLight;
+            state1LED.LEDIsOn = LEDState1IsOn;
+            if (LEDState1IsOn)
+              state1LED.LEDPulse = IndicatorFlashState1;
+            else
+              state1LED.LEDPulse = false;
+            state1LED.LEDBrush = State1Brush;
+            state1LED.LEDPulseDelay = IndicatorFlashDelay;
+            break;
+
+          case StateIndicator.State2:
+            LEDLight state2LED = Template.FindName("PART_State2", this) as LEDLight;
+            state2LED.LEDIsOn = LEDState2IsOn;
+            if (LEDState2IsOn)
+              state2LED.LEDPulse = IndicatorFlashState2;
+            else
+              state2LED.LEDPulse = false;
+            state2LED.LEDBrush = State2Brush;
+            state2LED.LEDPulseDelay = IndicatorFlashDelay;
+            break;
+
+          case StateIndicator.State3:
+            LEDLight state3LED = Template.FindName("PART_State3", this) as LEDLight;
+            state3LED.LEDIsOn = LEDState3IsOn;
+            if (LEDState3IsOn)
+              state3LED.LEDPulse = IndicatorFlashState3;
+            else
+              state3LED.LEDPulse = false;
+            state3LED.LEDBrush = State3Brush;
+            state3LED.LEDPulseDelay = IndicatorFlashDelay;
+            break;
+        }
+      }
+      catch (Exception)
+      { }
+    }
+
+
+    /// <summary>
+    /// Search for the LEDDisplays that represent the LED
+    /// indicator shape and change their iumminanace delay
+    /// interval
+    /// </summary>
+    protected void ChangeFlashDelay()
+    {
+      try
+      {
+        LEDLight state1Light = Template.FindName("PART_State1", this) as LEDLight;
+        LEDLight state2Light = Template.FindName("PART_State2", this) as LEDLight;
+        LEDLight state3Light = Template.FindName("PART_State3", this) as LEDLight;
+
+        // Set the pulse delay by using the interval setting
+        state1Light.LEDPulseDelay = IndicatorFlashDelay;
+        state2Light.LEDPulseDelay = IndicatorFlashDelay;
+        state3Light.LEDPulseDelay = IndicatorFlashDelay;
+      }
+      catch(Exception)
+      {}
+    }
+    #endregion
+  }
+}

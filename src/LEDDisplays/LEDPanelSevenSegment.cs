@@ -1,0 +1,259 @@
+using System;
+using System.Windows;
+using System.Windows.Media;
+using System.Windows.Media.Animation;
+using System.ComponentModel;
+using ZalveFen.Common.BaseClasses;
+using System.Windows.Controls;
+
+namespace ZalveFen.LEDDisplays
+{
+    /// <summary>
+    /// Component that has multiple seven segment indicators that can display numbers and variations of letters.
+    /// There are multiple properties that are available for modification.
+    /// </summary>
+    public class LEDPanelSevenSegment : LEDDisplayBase
+    {
+        //Dependency Property
+        public static readonly DependencyProperty LEDDisplayCountProperty;
+        public static readonly DependencyProperty LEDDisplayValueProperty;
+ 
+        /// <summary>
+        /// Constructor for the LED panel.
+        /// </summary>
+        public LEDPanelSevenSegment()
+            : base("ZalveFen.LEDDisplays.LEDPanelSevenSegment")
+        {
+            Loaded += new RoutedEventHandler(LEDPanelSevenSegment_Loaded);
+        }
+
+        /// <summary>
+        /// Method that runs the first time the control is loaded.
+        /// </summary>
+        /// <param name="sender">Object that contains the event.</param>
+        /// <param name="e">Event args that contain data related to the event.</param>
+        void LEDPanelSevenSegment_Loaded(object sender, RoutedEventArgs e)
+        {
+            ChangeDisplay(LEDDisplayCount);
+        }
+
+        /// <summary>
+        /// Static constructor for the control.
+        /// </summary>
+        static LEDPanelSevenSegment()
+        {
+            LEDDisplayCountProperty = DependencyProperty.Register("LEDDisplayCount", typeof(int), typeof(LEDPanelSevenSegment), new PropertyMetadata(5));
+            LEDDisplayValueProperty = DependencyProperty.Register("LEDDisplayValue", typeof(string), typeof(LEDPanelSevenSegment), new PropertyMetadata("0.0"));
+
+            // BorderBrush for LED Panel using a Linear Gradient Brush
+            LinearGradientBrush brush = new LinearGradientBrush();
+            GradientStop gs1 = new GradientStop(Colors.Gainsboro, 0);
+            GradientStop gs2 = new GradientStop(Colors.Black, .8);
+            brush.GradientStops.Add(gs1);
+            brush.GradientStops.Add(gs2);
+
+            //BorderBrush for LED not turned on inside the LED Panel using a Linear Gradient Brush
+            LinearGradientBrush brush1 = new LinearGradientBrush();
+            brush1.EndPoint = new Point(0, 1);
+            GradientStop gs3 = new GradientStop(Colors.White,1);
+            GradientStop gs4 = new GradientStop(Colors.Black, 0);
+            brush1.GradientStops.Add(gs3);
+            brush1.GradientStops.Add(gs4);
+            
+            //Glare for the LED Panel using a Radial Gradient Brush
+            RadialGradientBrush brush2 = new RadialGradientBrush();
+            brush2.Opacity = .75;
+            brush2.RadiusX = 1;
+            brush2.RadiusY = .5;
+            brush2.Center = new Point(.5, .3);
+            brush2.GradientOrigin = new Point(.5, 0);
+            GradientStop gs5 = new GradientStop(Colors.White, 0);
+            GradientStop gs6 = new GradientStop(Colors.Transparent, 1);
+            brush2.GradientStops.Add(gs5);
+            brush2.GradientStops.Add(gs6);
+
+            // Override default metadata with the new metadata.
+            BackgroundProperty.OverrideMetadata(typeof(LEDPanelSevenSegment), new FrameworkPropertyMetadata(new SolidColorBrush(Colors.Black)));
+            BorderBrushProperty.OverrideMetadata(typeof(LEDPanelSevenSegment), new FrameworkPropertyMetadata(brush));
+            BorderThicknessProperty.OverrideMetadata(typeof(LEDPanelSevenSegment), new FrameworkPropertyMetadata(new Thickness(10)));
+            BorderThickness1Property.OverrideMetadata(typeof(LEDPanelSevenSegment), new FrameworkPropertyMetadata(new Thickness(2)));
+            BorderBrush1Property.OverrideMetadata(typeof(LEDPanelSevenSegment), new PropertyMetadata(brush1));
+            GlareBrushProperty.OverrideMetadata(typeof(LEDPanelSevenSegment), new PropertyMetadata(brush2));
+            CornerRadiusProperty.OverrideMetadata(typeof(LEDPanelSevenSegment), new PropertyMetadata(new CornerRadius(15)));
+            CornerRadius1Property.OverrideMetadata(typeof(LEDPanelSevenSegment), new PropertyMetadata(new CornerRadius(5)));
+            Background1Property.OverrideMetadata(typeof(LEDPanelSevenSegment), new PropertyMetadata(new SolidColorBrush(Colors.Transparent)));
+        }
+              
+        /// <summary>
+        /// Get or set the LED display count.
+        /// </summary>
+        [Category("Value")]
+        [Description("Get or set the LED display count.")]
+        [Browsable(true)]
+        public int LEDDisplayCount
+        {
+            get
+            {
+                object objValue = GetValue(LEDDisplayCountProperty);
+                if (objValue == null) return int.MinValue;
+                else return (int)GetValue(LEDDisplayCountProperty);
+            }
+            set
+            {
+                SetValue(LEDDisplayCountProperty, value);
+                ChangeDisplay(value);
+            }
+        }
+
+        /// <summary>
+        /// Get or set the value of the LED.
+        /// </summary>
+        [Browsable(true)]
+        [Category("Value")]
+        [Description("Get or set the value of the LED.")]
+        public string LEDDisplayValue
+        {
+            get { return GetValue(LEDDisplayValueProperty) as string; }
+            set
+            {
+                SetValue(LEDDisplayValueProperty, value);
+                ChangeValue(value);
+            }
+        }
+
+        /// <summary>
+        /// Method that runs when a property on the control has changed.
+        /// </summary>
+        /// <param name="e">Event arguments that contain information on what property was changed and what the new value is.</param>
+        protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
+        {
+            base.OnPropertyChanged(e);
+            if (e.Property == LEDDisplayCountProperty) ChangeDisplay(LEDDisplayCount);
+            if (e.Property == LEDDisplayValueProperty) ChangeValue(LEDDisplayValue);
+            if (e.Property == Background2Property || e.Property == BorderBrush2Property || e.Property == StrokeThicknessProperty || e.Property == LEDBrushProperty ||
+                e.Property == LEDPulseProperty || e.Property == LEDPulseDelayProperty || e.Property == LEDBrightnessProperty || e.Property == LEDOffOpacityProperty ||
+                e.Property == PaddingLEDProperty) ChangeLEDSettings();
+        }
+
+        /// <summary>
+        /// Change the LED settings on the control.
+        /// </summary>
+        protected void ChangeLEDSettings()
+        {
+            try
+            {
+                StackPanel stpDisplay = Template.FindName("stpDisplay", this) as StackPanel;
+                if (stpDisplay == null) return;
+                for (int i = 0; i <= stpDisplay.Children.Count - 1; i++)
+                {
+                    SevenSegmentLEDDisplay Display = stpDisplay.Children[i] as SevenSegmentLEDDisplay;
+                    Display.BorderBrush1 = BorderBrush2;
+                    Display.Background = Background2;
+                    Display.StrokeThickness = StrokeThickness;
+                    Display.LEDBrightness = LEDBrightness;
+                    Display.LEDOffOpacity = LEDOffOpacity;
+                    Display.LEDPulse = LEDPulse;
+                    Display.LEDPulseDelay = LEDPulseDelay;
+                    Display.LEDBrush = LEDBrush;
+                    Display.PaddingLED = PaddingLED;
+                }
+            }
+            catch (Exception){}
+        }
+                              
+        /// <summary>
+        /// Change the number of LED displays.
+        /// </summary>
+        /// <param name="newValue">New display count received.</param>
+        protected void ChangeDisplay(int newValue)
+        {
+            try
+            {
+                StackPanel stpDisplay = Template.FindName("stpDisplay", this) as StackPanel;
+                if (stpDisplay == null) return;
+
+                if (newValue <= 20 && newValue >= 1)
+                {
+                    stpDisplay.Children.Clear();
+                    for (int i = 0; i < newValue; i++)
+                    {
+                        SevenSegmentLEDDisplay seg = new SevenSegmentLEDDisplay();
+                        seg.BorderThickness = new Thickness(0);
+                        stpDisplay.Children.Add(seg);
+                    }
+                    ChangeValue(LEDDisplayValue);
+                    ChangeLEDSettings();
+                }
+            }
+            catch (Exception){}
+        }
+       
+        /// <summary>
+        /// Method that changes the LED panel to the value received.
+        /// </summary>
+        /// <param name="newValue">New value received.</param>
+        protected void ChangeValue(string newValue)
+        {
+            try
+            {
+                StackPanel stpDisplay = Template.FindName("stpDisplay", this) as StackPanel;
+                if (stpDisplay == null) return;
+
+                string newValueWOK = newValue.Replace(".", "");
+                int intKIndex = newValue.IndexOf(".");
+
+                if (newValueWOK.Length > stpDisplay.Children.Count)
+                {
+                    if (intKIndex > 0)
+                    {
+                        if (intKIndex > stpDisplay.Children.Count + 1) return;
+                        int intK = 0;
+                        for (int i = 0; i < newValue.Length; i++)
+                        {
+                            if (newValue.Substring(i, 1) == ".") intK++;
+                        }
+                        newValue = newValue.Substring(0, stpDisplay.Children.Count + intK);
+                    }
+                    else return;
+                }
+
+                string[] strSplitValue = new string[stpDisplay.Children.Count];
+                int intJ = 0;
+
+                while (newValue.Replace(".", "").Length < stpDisplay.Children.Count)
+                {
+                    newValue = " " + newValue;
+                }
+
+                while (newValue.Length > 0)
+                {
+                    string strSubString = "";
+                    if (newValue.Length > 1)
+                        if (newValue.Substring(1, 1) == ".")
+                        {
+                            strSubString = newValue.Substring(0, 2);
+                            newValue = newValue.Substring(2);
+                        }
+                        else
+                        {
+                            strSubString = newValue.Substring(0, 1);
+                            newValue = newValue.Substring(1);
+                        }
+                    else
+                    {
+                        strSubString = newValue;
+                        newValue = "";
+                    }
+                    strSplitValue[intJ] = strSubString;
+                    intJ++;
+                }
+                for (int i = 0; i < strSplitValue.Length; i++)
+                {
+                    SevenSegmentLEDDisplay seg = stpDisplay.Children[i] as SevenSegmentLEDDisplay;
+                    seg.LEDDisplayValue = strSplitValue[i];
+                }
+            }
+            catch (Exception){}
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+
+class TickBarHelper
+{
+    public static double MiddleValue(double min, double max)
+    {
+        double Range = max - min;
+        double RMiddle = (Range / 2) + min;
+        return RMiddle;
+    }
+
+    public static int NumberOfLabels(double tickFreq, double min, double max)
+    {
+        double Range = max - min;
+        double RMiddle = Range / tickFreq;
+        return (int)RMiddle;
+    }
+
+    public static bool IsDivisable(double tickFreq, double min, double max)
+    {
+        double Range = max - min;
+        double Remainder = Range % tickFreq;
+        if (Remainder == 0) return true;
+        return false;
+    }
+}

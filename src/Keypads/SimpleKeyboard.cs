@@ -12,7 +12,6 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using ZalveFen.Buttons;
 using ZalveFen.Common.BaseClasses;
-using ZalveFen.Common.StaticHelpers;
 using System.Windows.Input;
 
 namespace ZalveFen.Keypads

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.ComponentModel;
+using ZalveFen.Common.BaseClasses;
 
 namespace ZalveFen.LEDDisplays
 {

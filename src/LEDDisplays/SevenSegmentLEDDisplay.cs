@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Media.Animation;
 using System.Windows.Controls;
 using System.ComponentModel;
+using ZalveFen.Common.BaseClasses;
 
 namespace ZalveFen.LEDDisplays
 {

@@ -195,10 +195,10 @@ namespace ZalveFen.MiscControls
         bool CheckLicense()
         {
             
-            if ((LicenseManager.bShowedTrialDialog == true))
+            if ((ZalveFen.Common.Managers.LicenseManager.bShowedTrialDialog == true))
                 return true;
             else
-            return LicenseManager.IsLicensed(this.GetType());
+            return ZalveFen.Common.Managers.LicenseManager.IsLicensed(this.GetType());
 
         }
 

@@ -55,7 +55,7 @@ namespace ZalveFen.Common.BaseClasses
 
         private bool CheckLicense()
         {
-            return (LicenseManager.bShowedTrialDialog || LicenseManager.IsLicensed(this.GetType()));
+            return (ZalveFen.Common.Managers.LicenseManager.bShowedTrialDialog || ZalveFen.Common.Managers.LicenseManager.IsLicensed(this.GetType()));
         }
 
         #region DependencyProperties

@@ -404,9 +404,9 @@ namespace ZalveFen.Common.BaseClasses
 
         private bool CheckLicense()
         {
-            if (LicenseManager.bShowedTrialDialog)
+            if (ZalveFen.Common.Managers.LicenseManager.bShowedTrialDialog)
                 return true;
-            return LicenseManager.IsLicensed(this.GetType());
+            return ZalveFen.Common.Managers.LicenseManager.IsLicensed(this.GetType());
         }
 
        

@@ -279,10 +279,10 @@ namespace ZalveFen.Common.BaseClasses
         /// <returns></returns>
         private bool CheckLicense()
         {
-            if (LicenseManager.bShowedTrialDialog)
+            if (ZalveFen.Common.Managers.LicenseManager.bShowedTrialDialog)
                 return true;             
 
-            return LicenseManager.IsLicensed(this.GetType());
+            return ZalveFen.Common.Managers.LicenseManager.IsLicensed(this.GetType());
         }
 
         /// <summary>

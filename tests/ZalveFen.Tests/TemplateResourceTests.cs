@@ -1,0 +1,65 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Xml.Linq;
+using ZalveFen.Common.HelperClasses;
+using Xunit;
+
+namespace ZalveFen.Tests
+{
+    /// <summary>
+    /// Each control loads its look from "StyleName.xaml" in the library's manifest, takes
+    /// "ctlTemplate" and "ctlStyle" from it and looks parts of the template up by name.
+    /// </summary>
+    public class TemplateResourceTests
+    {
+        static readonly Assembly Library = typeof(GenericHelperClass).Assembly;
+        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
+        static readonly XNamespace Presentation = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
+
+        /// <summary>
+        /// The style name the control passes to its base, the type its template targets, and the
+        /// parts its code looks up, separated by spaces.
+        /// </summary>
+        public static TheoryData<string, string, string> Controls = new TheoryData<string, string, string>
+        {
+            // Buttons
+            { "ZalveFen.Buttons.GenericButton", "ZalveFen.Buttons.GenericButton", "PART_UserHintBorder" },
+        };
+
+        [Theory]
+        [MemberData(nameof(Controls))]
+        public void EmbeddedLookHoldsTemplateStyleAndParts(string styleName, string controlType, string parts)
+        {
+            XElement root;
+            using (Stream s = Library.GetManifestResourceStream(styleName + ".xaml"))
+            {
+                Assert.True(s != null, styleName + ".xaml is not embedded");
+                root = XElement.Load(s);
+            }
+            Assert.Equal(Presentation + "ResourceDictionary", root.Name);
+
+            XElement template = root.Elements().Single(e => (string)e.Attribute(X + "Key") == "ctlTemplate");
+            XElement style = root.Elements().Single(e => (string)e.Attribute(X + "Key") == "ctlStyle");
+            Assert.Equal(Presentation + "ControlTemplate", template.Name);
+            Assert.Equal(Presentation + "Style", style.Name);
+            Assert.Equal(controlType, TargetTypeOf(template));
+            Assert.Equal(controlType, TargetTypeOf(style));
+
+            var names = root.Descendants().Select(e => (string)e.Attribute(X + "Name") ?? (string)e.Attribute("Name")).ToList();
+            foreach (string part in parts.Split(' '))
+                Assert.True(names.Contains(part), styleName + " lacks the part " + part);
+        }
+
+        /// <summary>
+        /// "{x:Type local:Name}" or "local:Name", with the prefix's clr-namespace resolved.
+        /// </summary>
+        static string TargetTypeOf(XElement element)
+        {
+            string name = ((string)element.Attribute("TargetType")).Replace("{x:Type", "").Trim(' ', '{', '}');
+            string[] prefixAndType = name.Split(':');
+            string clr = element.GetNamespaceOfPrefix(prefixAndType[0]).NamespaceName;
+            return clr.Substring("clr-namespace:".Length).Split(';')[0] + "." + prefixAndType[1];
+        }
+    }
+}

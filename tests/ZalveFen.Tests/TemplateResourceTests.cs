@@ -25,6 +25,19 @@ namespace ZalveFen.Tests
         {
             // Buttons
             { "ZalveFen.Buttons.GenericButton", "ZalveFen.Buttons.GenericButton", "PART_UserHintBorder" },
+
+            // Gauges and linear gauges
+
+            // Indicators and LED displays
+
+            // Input controls and keypads
+
+            // Clock, date display, marquee, plate, motors and fans
+
+            // Pipes and rotary parts
+
+            // Sliders and tanks
+
         };
 
         [Theory]

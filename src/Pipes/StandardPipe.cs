@@ -23,6 +23,14 @@ namespace ZalveFen.Pipes
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
             base.OnPropertyChanged(e);
+            if (e.Property == StrokeThicknessProperty)
+                ChangeStrokeThickness();
+        }
+
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            ChangeStrokeThickness();
         }
 
         private void ChangeStrokeThickness()

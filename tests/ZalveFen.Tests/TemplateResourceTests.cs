@@ -35,6 +35,13 @@ namespace ZalveFen.Tests
             // Clock, date display, marquee, plate, motors and fans
 
             // Pipes and rotary parts
+            { "ZalveFen.Pipes.StandardPipe", "ZalveFen.Pipes.StandardPipe", "PART_Background PART_OpacityBackground" },
+            { "ZalveFen.RotaryComponents.Gear", "ZalveFen.RotaryComponents.Gear", "PART_Blades" },
+            { "ZalveFen.RotaryComponents.MetalFlyWheel", "ZalveFen.RotaryComponents.MetalFlyWheel", "PART_Blades" },
+            { "ZalveFen.RotaryComponents.PaddleWheel", "ZalveFen.RotaryComponents.PaddleWheel", "PART_Blades" },
+            { "ZalveFen.RotaryComponents.SmallFlyWheel", "ZalveFen.RotaryComponents.SmallFlyWheel", "PART_Blades" },
+            { "ZalveFen.RotaryComponents.Sprocket", "ZalveFen.RotaryComponents.Sprocket", "PART_Blades" },
+            { "ZalveFen.RotaryComponents.Tire", "ZalveFen.RotaryComponents.Tire", "PART_Blades" },
 
             // Sliders and tanks
 

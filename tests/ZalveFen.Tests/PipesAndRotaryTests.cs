@@ -1,0 +1,66 @@
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using ZalveFen.Common.HelperClasses;
+using Xunit;
+
+namespace ZalveFen.Tests
+{
+    public class PipesAndRotaryTests
+    {
+        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
+
+        static XElement Load(string styleName)
+        {
+            using (Stream s = typeof(GenericHelperClass).Assembly.GetManifestResourceStream(styleName + ".xaml"))
+            {
+                Assert.True(s != null, styleName + ".xaml is not embedded");
+                return XElement.Load(s);
+            }
+        }
+
+        /// <summary>
+        /// These pipes look up no part, so they have no row in TemplateResourceTests (whose rows
+        /// need at least one): their template and style must still target the pipe itself.
+        /// </summary>
+        [Theory]
+        [InlineData("ConnectorPipe")]
+        [InlineData("FittedElbowPipe")]
+        [InlineData("FittedPipe")]
+        [InlineData("StandardElbowPipe")]
+        [InlineData("UniversalPipeConnector")]
+        public void PipeWithoutPartsHasTemplateAndStyleForItself(string name)
+        {
+            XElement root = Load("ZalveFen.Pipes." + name);
+            Assert.Equal("clr-namespace:ZalveFen.Pipes;assembly=ZalveFen", root.GetNamespaceOfPrefix("local").NamespaceName);
+            foreach (var keyAndElement in new[] { new[] { "ctlTemplate", "ControlTemplate" }, new[] { "ctlStyle", "Style" } })
+            {
+                XElement e = root.Elements().Single(x => (string)x.Attribute(X + "Key") == keyAndElement[0]);
+                Assert.Equal(keyAndElement[1], e.Name.LocalName);
+                Assert.Equal("{x:Type local:" + name + "}", (string)e.Attribute("TargetType"));
+            }
+        }
+
+        /// <summary>
+        /// The code spins PART_Blades about half its ActualWidth/ActualHeight, taken once when the
+        /// control loads, and replaces its RenderTransform: the part needs a fixed square size (so
+        /// its hub stays on the pivot when the control is resized) and no transform of its own.
+        /// </summary>
+        [Theory]
+        [InlineData("Gear")]
+        [InlineData("MetalFlyWheel")]
+        [InlineData("PaddleWheel")]
+        [InlineData("SmallFlyWheel")]
+        [InlineData("Sprocket")]
+        [InlineData("Tire")]
+        public void BladesHaveAFixedSquareSizeAndNoTransform(string name)
+        {
+            XElement blades = Load("ZalveFen.RotaryComponents." + name).Descendants()
+                .Single(e => (string)e.Attribute(X + "Name") == "PART_Blades");
+            Assert.True(double.TryParse((string)blades.Attribute("Width"), out double width) && width > 0);
+            Assert.Equal((string)blades.Attribute("Width"), (string)blades.Attribute("Height"));
+            Assert.Null(blades.Attribute("RenderTransform"));
+            Assert.Null(blades.Attribute("RenderTransformOrigin"));
+        }
+    }
+}

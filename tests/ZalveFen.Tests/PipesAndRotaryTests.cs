@@ -20,28 +20,6 @@ namespace ZalveFen.Tests
         }
 
         /// <summary>
-        /// These pipes look up no part, so they have no row in TemplateResourceTests (whose rows
-        /// need at least one): their template and style must still target the pipe itself.
-        /// </summary>
-        [Theory]
-        [InlineData("ConnectorPipe")]
-        [InlineData("FittedElbowPipe")]
-        [InlineData("FittedPipe")]
-        [InlineData("StandardElbowPipe")]
-        [InlineData("UniversalPipeConnector")]
-        public void PipeWithoutPartsHasTemplateAndStyleForItself(string name)
-        {
-            XElement root = Load("ZalveFen.Pipes." + name);
-            Assert.Equal("clr-namespace:ZalveFen.Pipes;assembly=ZalveFen", root.GetNamespaceOfPrefix("local").NamespaceName);
-            foreach (var keyAndElement in new[] { new[] { "ctlTemplate", "ControlTemplate" }, new[] { "ctlStyle", "Style" } })
-            {
-                XElement e = root.Elements().Single(x => (string)x.Attribute(X + "Key") == keyAndElement[0]);
-                Assert.Equal(keyAndElement[1], e.Name.LocalName);
-                Assert.Equal("{x:Type local:" + name + "}", (string)e.Attribute("TargetType"));
-            }
-        }
-
-        /// <summary>
         /// The code spins PART_Blades about half its ActualWidth/ActualHeight, taken once when the
         /// control loads, and replaces its RenderTransform: the part needs a fixed square size (so
         /// its hub stays on the pivot when the control is resized) and no transform of its own.

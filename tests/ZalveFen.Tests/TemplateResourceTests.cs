@@ -35,7 +35,12 @@ namespace ZalveFen.Tests
             // Clock, date display, marquee, plate, motors and fans
 
             // Pipes and rotary parts
+            { "ZalveFen.Pipes.ConnectorPipe", "ZalveFen.Pipes.ConnectorPipe", "" },
+            { "ZalveFen.Pipes.FittedElbowPipe", "ZalveFen.Pipes.FittedElbowPipe", "" },
+            { "ZalveFen.Pipes.FittedPipe", "ZalveFen.Pipes.FittedPipe", "" },
+            { "ZalveFen.Pipes.StandardElbowPipe", "ZalveFen.Pipes.StandardElbowPipe", "" },
             { "ZalveFen.Pipes.StandardPipe", "ZalveFen.Pipes.StandardPipe", "PART_Background PART_OpacityBackground" },
+            { "ZalveFen.Pipes.UniversalPipeConnector", "ZalveFen.Pipes.UniversalPipeConnector", "" },
             { "ZalveFen.RotaryComponents.Gear", "ZalveFen.RotaryComponents.Gear", "PART_Blades" },
             { "ZalveFen.RotaryComponents.MetalFlyWheel", "ZalveFen.RotaryComponents.MetalFlyWheel", "PART_Blades" },
             { "ZalveFen.RotaryComponents.PaddleWheel", "ZalveFen.RotaryComponents.PaddleWheel", "PART_Blades" },
@@ -67,7 +72,7 @@ namespace ZalveFen.Tests
             Assert.Equal(controlType, TargetTypeOf(style));
 
             var names = root.Descendants().Select(e => (string)e.Attribute(X + "Name") ?? (string)e.Attribute("Name")).ToList();
-            foreach (string part in parts.Split(' '))
+            foreach (string part in parts.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries))
                 Assert.True(names.Contains(part), styleName + " lacks the part " + part);
         }
 

@@ -436,7 +436,7 @@ namespace ZalveFen.Keypads
             // FontSize is inherited down the element tree, so this also runs when a parent's font
             // size changes, not just when it is set on the keypad.
             if (e.Property == Control.FontSizeProperty) ChangeFontSize(FontSize);
-            if (e.Property == LEDDisplayValueProperty) ChangeValue(LEDDisplayValue);
+            if (e.Property == LEDDisplayValueProperty) ChangeLEDDisplayValue((string)e.NewValue);
             // Only the inner button corner radius drives the LED panel's shape.
             if (e.Property == KeypadBase.ButtonInnerCornerRadiusProperty) ChangeLEDCornerRadius(ButtonInnerCornerRadius);
         }

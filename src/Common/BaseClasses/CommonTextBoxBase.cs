@@ -45,6 +45,7 @@ namespace ZalveFen.Common.BaseClasses
                 MessageBox.Show(ex.Message, ex.TargetSite.ToString(), MessageBoxButton.OK, MessageBoxImage.Hand);
             }
 
+            IsEnabledChanged += new DependencyPropertyChangedEventHandler(CommonTextBoxBase_IsEnabledChanged);
             Loaded += new RoutedEventHandler(CommonTextBoxBase_Loaded);
         }
 

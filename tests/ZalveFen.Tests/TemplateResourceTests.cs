@@ -31,6 +31,12 @@ namespace ZalveFen.Tests
             // Indicators and LED displays
 
             // Input controls and keypads
+            { "ZalveFen.InputControls.Label", "ZalveFen.InputControls.Label", "PART_vpBorder PART_ContentHost" },
+            { "ZalveFen.InputControls.TextBox", "ZalveFen.InputControls.TextBox", "PART_FocusBorder PART_Watermark PART_ContentHost" },
+            { "ZalveFen.InputControls.PasswordBox", "ZalveFen.InputControls.PasswordBox", "PART_PasswordBox PART_Watermark PART_FocusBorder" },
+            { "ZalveFen.Keypads.ArrowKeypad", "ZalveFen.Keypads.ArrowKeypad", "BtnUp BtnDown BtnLeft BtnRight BtnEnter" },
+            { "ZalveFen.Keypads.NumericKeypad", "ZalveFen.Keypads.NumericKeypad", "PART_Button0 PART_Button1 PART_Button2 PART_Button3 PART_Button4 PART_Button5 PART_Button6 PART_Button7 PART_Button8 PART_Button9 PART_ButtonClear PART_ButtonEnter LEDPanel" },
+            { "ZalveFen.Keypads.SimpleKeyboard", "ZalveFen.Keypads.SimpleKeyboard", "Btn0 Btn1 Btn2 Btn3 Btn4 Btn5 Btn6 Btn7 Btn8 Btn9 BtnA BtnB BtnC BtnD BtnE BtnF BtnG BtnH BtnI BtnJ BtnK BtnL BtnM BtnN BtnO BtnP BtnQ BtnR BtnS BtnT BtnU BtnV BtnW BtnX BtnY BtnZ BtnSpaceBar BtnEnter BtnBackspace BtnDelete BtnComma BtnPeriod BtnQuestion" },
 
             // Clock, date display, marquee, plate, motors and fans
 

@@ -123,8 +123,8 @@ namespace ZalveFen.Sliders
             // metadata type, and an override must match it. The new default is 10 on every side
             // instead of the Control default of 0.
             Control.PaddingProperty.OverrideMetadata(typeof(SphericalSlider),new FrameworkPropertyMetadata(new Thickness(10)));
-            ThumbBorderBrushProperty.OverrideMetadata(typeof(FaderSlider), new PropertyMetadata(thumbBorderBrush));
-            ThumbBackgroundProperty.OverrideMetadata(typeof(FaderSlider), new PropertyMetadata(thumbBackground));
+            ThumbBorderBrushProperty.OverrideMetadata(typeof(SphericalSlider), new PropertyMetadata(thumbBorderBrush));
+            ThumbBackgroundProperty.OverrideMetadata(typeof(SphericalSlider), new PropertyMetadata(thumbBackground));
             GlareBrushProperty.OverrideMetadata(typeof(SphericalSlider), new PropertyMetadata(glareBrush));
         }
 

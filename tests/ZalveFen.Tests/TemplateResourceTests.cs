@@ -55,6 +55,21 @@ namespace ZalveFen.Tests
             { "ZalveFen.RotaryComponents.Tire", "ZalveFen.RotaryComponents.Tire", "PART_Blades" },
 
             // Sliders and tanks
+            { "ZalveFen.Sliders.FaderSlider", "ZalveFen.Sliders.FaderSlider", "PART_Track TopTick BottomTick gridRoot" },
+            { "ZalveFen.Sliders.FaderHorizontal", "ZalveFen.Sliders.FaderSlider", "PART_Track TopTick BottomTick gridRoot" },
+            { "ZalveFen.Sliders.SimpleSlider", "ZalveFen.Sliders.SimpleSlider", "PART_Track TopTick BottomTick gridRoot brdrTrack" },
+            { "ZalveFen.Sliders.SimpleHorizontal", "ZalveFen.Sliders.SimpleSlider", "PART_Track TopTick BottomTick gridRoot brdrTrack" },
+            { "ZalveFen.Sliders.SphericalSlider", "ZalveFen.Sliders.SphericalSlider", "PART_Track TopTick BottomTick gridRoot" },
+            { "ZalveFen.Sliders.SphericalHorizontal", "ZalveFen.Sliders.SphericalSlider", "PART_Track TopTick BottomTick gridRoot" },
+            { "ZalveFen.Sliders.TrenchedSlider", "ZalveFen.Sliders.TrenchedSlider", "PART_Track TopTick BottomTick gridRoot" },
+            { "ZalveFen.Sliders.TrenchedHorizontal", "ZalveFen.Sliders.TrenchedSlider", "PART_Track TopTick BottomTick gridRoot" },
+            { "ZalveFen.Tanks.CutawayTank", "ZalveFen.Tanks.CutawayTank", "PART_FillRegion PART_FluidRegion PART_Content PART_Glare PART_Background" },
+            { "ZalveFen.Tanks.CylinderTank", "ZalveFen.Tanks.CylinderTank", "PART_FillRegion PART_FluidRegion PART_Content PART_Glare PART_MainBorder PART_MinorBorder" },
+            { "ZalveFen.Tanks.FunnelTank", "ZalveFen.Tanks.FunnelTank", "PART_FillRegion PART_FluidRegion PART_Content PART_Glare OutLine" },
+            { "ZalveFen.Tanks.IndicatorTank", "ZalveFen.Tanks.IndicatorTank", "PART_FillRegion PART_FluidRegion PART_Content PART_Glare PART_QuarterLine PART_HalfLine PART_ThreeQuarterLine PART_TickBar" },
+            { "ZalveFen.Tanks.LadderTank", "ZalveFen.Tanks.LadderTank", "PART_FillRegion PART_FluidRegion PART_Content PART_Glare PART_TankTop PART_OpacityTankTop PART_TankBase PART_OpacityTankBase" },
+            { "ZalveFen.Tanks.MixingTank", "ZalveFen.Tanks.MixingTank", "PART_FillRegion PART_FluidRegion PART_Content PART_Glare PART_BladeLeft PART_BladeLeftOpacity PART_BladeRight PART_BladeRightOpacity" },
+            { "ZalveFen.Tanks.VesselTank", "ZalveFen.Tanks.VesselTank", "PART_FillRegion PART_FluidRegion PART_Content PART_Glare" },
 
         };
 

@@ -181,7 +181,7 @@ namespace ZalveFen.MiscControls
         }
         public void ResumeAnimation()
         {
-                if (this.IsLoaded && this._isActive && this._marqueeStoryboard != null)
+                if (this.IsLoaded && this.AnimationOn && this._marqueeStoryboard != null)
                 {
                     // Get a "fresh" StackPanel from the ControlTeamlte
                     StackPanel sp = this.GetStackPanel();

@@ -39,6 +39,16 @@ namespace ZalveFen.Tests
             { "ZalveFen.Keypads.SimpleKeyboard", "ZalveFen.Keypads.SimpleKeyboard", "Btn0 Btn1 Btn2 Btn3 Btn4 Btn5 Btn6 Btn7 Btn8 Btn9 BtnA BtnB BtnC BtnD BtnE BtnF BtnG BtnH BtnI BtnJ BtnK BtnL BtnM BtnN BtnO BtnP BtnQ BtnR BtnS BtnT BtnU BtnV BtnW BtnX BtnY BtnZ BtnSpaceBar BtnEnter BtnBackspace BtnDelete BtnComma BtnPeriod BtnQuestion" },
 
             // Clock, date display, marquee, plate, motors and fans
+            { "ZalveFen.MiscControls.AnalogClock", "ZalveFen.MiscControls.AnalogClock", "HourHand MinuteHand SecondHand" },
+            { "ZalveFen.MiscControls.DateTimeDisplay", "ZalveFen.MiscControls.DateTimeDisplay", "contentControl" },
+            { "ZalveFen.MiscControls.Marquee", "ZalveFen.MiscControls.Marquee", "itemsPresenter PART_marquee" },
+            { "ZalveFen.Motors.CentrifugalPump", "ZalveFen.Motors.CentrifugalPump", "PART_Blades" },
+            { "ZalveFen.Motors.MultiBladeFan", "ZalveFen.Motors.MultiBladeFan", "PART_Blades" },
+            { "ZalveFen.Motors.SimpleFan", "ZalveFen.Motors.SimpleFan", "PART_Blades" },
+            { "ZalveFen.Motors.WindGenerator", "ZalveFen.Motors.WindGenerator", "PART_Blades" },
+            { "ZalveFen.Motors.HeavyMotor", "ZalveFen.Motors.HeavyMotor", "PART_Indicator" },
+            { "ZalveFen.Motors.HelicalMotor", "ZalveFen.Motors.HelicalMotor", "PART_Indicator" },
+            { "ZalveFen.Motors.SquareMotor", "ZalveFen.Motors.SquareMotor", "PART_Indicator" },
 
             // Pipes and rotary parts
             { "ZalveFen.Pipes.ConnectorPipe", "ZalveFen.Pipes.ConnectorPipe", "" },

@@ -42,6 +42,7 @@ namespace ZalveFen.Tests
             { "ZalveFen.MiscControls.AnalogClock", "ZalveFen.MiscControls.AnalogClock", "HourHand MinuteHand SecondHand" },
             { "ZalveFen.MiscControls.DateTimeDisplay", "ZalveFen.MiscControls.DateTimeDisplay", "contentControl" },
             { "ZalveFen.MiscControls.Marquee", "ZalveFen.MiscControls.Marquee", "itemsPresenter PART_marquee" },
+            { "ZalveFen.MiscControls.PlateControl", "ZalveFen.MiscControls.PlateControl", "" },
             { "ZalveFen.Motors.CentrifugalPump", "ZalveFen.Motors.CentrifugalPump", "PART_Blades" },
             { "ZalveFen.Motors.MultiBladeFan", "ZalveFen.Motors.MultiBladeFan", "PART_Blades" },
             { "ZalveFen.Motors.SimpleFan", "ZalveFen.Motors.SimpleFan", "PART_Blades" },

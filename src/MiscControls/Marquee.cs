@@ -21,9 +21,9 @@ namespace ZalveFen.MiscControls
 
         public static readonly DependencyProperty CornerRadiusProperty = DependencyProperty.Register("CornerRadius", typeof(CornerRadius), typeof(Marquee), new PropertyMetadata(new CornerRadius(10)));
 
-        public static readonly DependencyProperty MarqueeAnimationTypeProperty = DependencyProperty.Register("MarqueeAnimationType", typeof(MarqueeAnimationTypes), typeof(Marquee), new PropertyMetadata(null));
+        public static readonly DependencyProperty MarqueeAnimationTypeProperty = DependencyProperty.Register("MarqueeAnimationType", typeof(MarqueeAnimationTypes), typeof(Marquee), new PropertyMetadata(MarqueeAnimationTypes.None));
 
-        public static readonly DependencyProperty MarqueeItemsOrientationProperty = DependencyProperty.Register("MarqueeItemsOrientation", typeof(Orientation), typeof(Marquee), new PropertyMetadata(null));
+        public static readonly DependencyProperty MarqueeItemsOrientationProperty = DependencyProperty.Register("MarqueeItemsOrientation", typeof(Orientation), typeof(Marquee), new PropertyMetadata(Orientation.Horizontal));
 
         public static readonly DependencyProperty MarqueeAnimationSpeedProperty = DependencyProperty.Register("MarqueeAnimationSpeed", typeof(double), typeof(Marquee), new PropertyMetadata(5.0));
 

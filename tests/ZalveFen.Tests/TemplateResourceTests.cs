@@ -25,6 +25,19 @@ namespace ZalveFen.Tests
         {
             // Buttons
             { "ZalveFen.Buttons.GenericButton", "ZalveFen.Buttons.GenericButton", "PART_UserHintBorder" },
+            { "ZalveFen.Buttons.ArrowButton", "ZalveFen.Buttons.ArrowButton", "PART_UserHintBorder canvasBtn PART_Arrow" },
+            { "ZalveFen.Buttons.FlatToggleSwitch", "ZalveFen.Buttons.FlatToggleSwitch", "" },
+            { "ZalveFen.Buttons.GelButton", "ZalveFen.Buttons.GelButton", "PART_UserHintBorder" },
+            { "ZalveFen.Buttons.GelRepeatButton", "ZalveFen.Buttons.GelRepeatButton", "" },
+            { "ZalveFen.Buttons.GelToggleButton", "ZalveFen.Buttons.GelToggleButton", "" },
+            { "ZalveFen.Buttons.GenericRepeatButton", "ZalveFen.Buttons.GenericRepeatButton", "" },
+            { "ZalveFen.Buttons.GenericToggleButton", "ZalveFen.Buttons.GenericToggleButton", "" },
+            { "ZalveFen.Buttons.IndustrialPushButton", "ZalveFen.Buttons.IndustrialPushButton", "PART_UserHintBorder PART_OuterBorder" },
+            { "ZalveFen.Buttons.IndustrialRepeatButton", "ZalveFen.Buttons.IndustrialRepeatButton", "PART_OuterBorder" },
+            { "ZalveFen.Buttons.IndustrialToggleButton", "ZalveFen.Buttons.IndustrialToggleButton", "" },
+            { "ZalveFen.Buttons.PowerToggleButton", "ZalveFen.Buttons.PowerToggleButton", "" },
+            { "ZalveFen.Buttons.ToggleSwitch", "ZalveFen.Buttons.ToggleSwitch", "" },
+            { "ZalveFen.Buttons.PlateControl", "ZalveFen.Buttons.PlateControl", "" },
 
             // Gauges and linear gauges
 

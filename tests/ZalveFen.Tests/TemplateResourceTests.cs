@@ -40,6 +40,22 @@ namespace ZalveFen.Tests
             { "ZalveFen.Buttons.PlateControl", "ZalveFen.Buttons.PlateControl", "" },
 
             // Gauges and linear gauges
+            { "ZalveFen.Gauges.SimpleGauge", "ZalveFen.Gauges.SimpleGauge",
+              "PART_Needle lbl0 lbl1 lbl2 lbl3 lbl4 lbl5 lbl6 lbl7 lbl8 lbl9 lbl10" },
+            { "ZalveFen.Gauges.QuarterGauge", "ZalveFen.Gauges.QuarterGauge",
+              "PART_Needle lbl0 lbl1 lbl2 lbl3 lbl4 lbl5 lbl6 lbl7 lbl8 lbl9 lbl10" },
+            { "ZalveFen.Gauges.DualGauge", "ZalveFen.Gauges.DualGauge",
+              "PART_NeedleOuter PART_NeedleInner lbl0 lbl1 lbl2 lbl3 lbl4 lbl5 lbl6 lbl7 lbl8 lbl9 lbl10 lblInner0 lblInner1 lblInner2 lblInner3 lblInner4 lblInner5 lblInner6 lblInner7 lblInner8 lblInner9 lblInner10" },
+            { "ZalveFen.Gauges.RacingGauge", "ZalveFen.Gauges.RacingGauge",
+              "PART_Needle face outerbevel lbl0 lbl1 lbl2 lbl3 lbl4 lbl5 lbl6 lbl7 lbl8 lbl9 lbl10 lblNum1 lblNum2 lblNum3 lblNum4 lblNum5 lblNum6" },
+            { "ZalveFen.Gauges.VariGauge", "ZalveFen.Gauges.VariGauge",
+              "PART_Needle lblLowCaption lblNormalCaption lblHighCaption" },
+            { "ZalveFen.LinearGauges.HorizontalLinearGauge", "ZalveFen.LinearGauges.HorizontalLinearGauge",
+              "PART_FillRegion PART_ValueRegion lblCaption gridRoot tickTop tickBottom lbl1 lbl2 lbl3 lbl4 lbl5 lbl6 lbl7 lbl8 lbl9 lbl10" },
+            { "ZalveFen.LinearGauges.VerticalLinearGauge", "ZalveFen.LinearGauges.VerticalLinearGauge",
+              "PART_FillRegion PART_ValueRegion lblCaption gridRoot tickLeft tickRight lbl1 lbl2 lbl3 lbl4 lbl5 lbl6 lbl7 lbl8 lbl9 lbl10" },
+            { "ZalveFen.LinearGauges.PointyLinearGauge", "ZalveFen.LinearGauges.PointyLinearGauge",
+              "brdrPointer pointerGrid lblCaption gridRoot BottomTick lbl1 lbl2 lbl3 lbl4 lbl5 lbl6 lbl7 lbl8 lbl9 lbl10" },
 
             // Indicators and LED displays
 

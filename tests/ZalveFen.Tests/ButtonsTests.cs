@@ -1,25 +1,12 @@
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using ZalveFen.Common.HelperClasses;
 using Xunit;
+using static ZalveFen.Tests.EmbeddedXaml;
 
 namespace ZalveFen.Tests
 {
     public class ButtonsTests
     {
-        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
-        static readonly XNamespace Presentation = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
-
-        static XElement Load(string styleName)
-        {
-            using (Stream s = typeof(GenericHelperClass).Assembly.GetManifestResourceStream(styleName + ".xaml"))
-            {
-                Assert.True(s != null, styleName + ".xaml is not embedded");
-                return XElement.Load(s);
-            }
-        }
-
         /// <summary>
         /// ArrowButton sets PART_Arrow's Points in a 400 frame and rotates canvasBtn about half its
         /// ActualWidth/ActualHeight, replacing its RenderTransform: the canvas must be 400 square
@@ -28,8 +15,7 @@ namespace ZalveFen.Tests
         [Fact]
         public void ArrowCanvasIsTheArrowsFrame()
         {
-            XElement canvas = Load("ZalveFen.Buttons.ArrowButton").Descendants()
-                .Single(e => (string)e.Attribute(X + "Name") == "canvasBtn");
+            XElement canvas = Named(Load("ZalveFen.Buttons.ArrowButton"), "canvasBtn");
             Assert.Equal("400", (string)canvas.Attribute("Width"));
             Assert.Equal("400", (string)canvas.Attribute("Height"));
             Assert.Null(canvas.Attribute("RenderTransform"));
@@ -44,8 +30,7 @@ namespace ZalveFen.Tests
         [InlineData("PlateControl", "Background BorderBrush BorderThickness")]
         public void StyleLeavesTheControlsOwnDefaults(string name, string properties)
         {
-            XElement style = Load("ZalveFen.Buttons." + name).Elements()
-                .Single(e => (string)e.Attribute(X + "Key") == "ctlStyle");
+            XElement style = Keyed(Load("ZalveFen.Buttons." + name), "ctlStyle");
             var set = style.Elements(Presentation + "Setter").Select(e => (string)e.Attribute("Property")).ToList();
             foreach (string property in properties.Split(' '))
                 Assert.DoesNotContain(property, set);

@@ -1,10 +1,10 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using ZalveFen.Common.HelperClasses;
 using Xunit;
+using static ZalveFen.Tests.EmbeddedXaml;
 
 namespace ZalveFen.Tests
 {
@@ -14,9 +14,6 @@ namespace ZalveFen.Tests
     /// </summary>
     public class GaugeTemplateTests
     {
-        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
-        static readonly XNamespace P = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
-
         /// <summary>
         /// The needle, the pivot and sweep of its RotateTransform in the code, and two labels with
         /// the fraction of the sweep at which each sits (the second at one less the first).
@@ -38,9 +35,9 @@ namespace ZalveFen.Tests
         public void NeedleTurnedClockwiseMeetsTheLabelsOfItsScale(string style, string needle, double cx, double cy,
             double sweep, string low, string high, double lowAt)
         {
-            XElement root = Load(style);
+            XElement root = Load("ZalveFen." + style);
             XElement line = Named(root, needle);
-            Assert.Equal(P + "Polyline", line.Name);
+            Assert.Equal(Presentation + "Polyline", line.Name);
             Assert.Null(line.Attribute("RenderTransform"));
 
             // The tip is the point farthest from the pivot; WPF turns a positive angle clockwise on screen.
@@ -64,19 +61,8 @@ namespace ZalveFen.Tests
         public void GridRootHasTheThreeTracksTheTickPlacementCodeResizes(string style, string definition)
         {
             // The code sets the size of definitions 0 and 2 when TickPlacement changes.
-            XElement gridRoot = Named(Load(style), "gridRoot");
-            Assert.Equal(3, gridRoot.Descendants(P + definition).Count());
-        }
-
-        static XElement Load(string style)
-        {
-            using (Stream s = typeof(GenericHelperClass).Assembly.GetManifestResourceStream("ZalveFen." + style + ".xaml"))
-                return XElement.Load(s);
-        }
-
-        static XElement Named(XElement root, string name)
-        {
-            return root.Descendants().Single(e => (string)e.Attribute(X + "Name") == name);
+            XElement gridRoot = Named(Load("ZalveFen." + style), "gridRoot");
+            Assert.Equal(3, gridRoot.Descendants(Presentation + definition).Count());
         }
 
         static double Number(string s)
@@ -101,8 +87,8 @@ namespace ZalveFen.Tests
                 if (label.Attribute(property) != null) return Number((string)label.Attribute(property));
                 XElement setter = label.Ancestors()
                     .SelectMany(a => a.Elements().Where(e => e.Name.LocalName.EndsWith(".Resources")))
-                    .SelectMany(r => r.Elements(P + "Style").Where(st => (string)st.Attribute("TargetType") == "Label"))
-                    .SelectMany(st => st.Elements(P + "Setter"))
+                    .SelectMany(r => r.Elements(Presentation + "Style").Where(st => (string)st.Attribute("TargetType") == "Label"))
+                    .SelectMany(st => st.Elements(Presentation + "Setter"))
                     .First(st => (string)st.Attribute("Property") == property);
                 return Number((string)setter.Attribute("Value"));
             };

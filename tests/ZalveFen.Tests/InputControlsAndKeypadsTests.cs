@@ -1,8 +1,6 @@
-using System.IO;
-using System.Linq;
 using System.Xml.Linq;
-using ZalveFen.Common.HelperClasses;
 using Xunit;
+using static ZalveFen.Tests.EmbeddedXaml;
 
 namespace ZalveFen.Tests
 {
@@ -13,12 +11,9 @@ namespace ZalveFen.Tests
     /// </summary>
     public class InputControlsAndKeypadsTests
     {
-        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
-
         static XElement Part(string styleName, string name)
         {
-            using (Stream s = typeof(GenericHelperClass).Assembly.GetManifestResourceStream(styleName + ".xaml"))
-                return XElement.Load(s).Descendants().Single(e => (string)e.Attribute(X + "Name") == name);
+            return Named(Load(styleName), name);
         }
 
         [Fact]

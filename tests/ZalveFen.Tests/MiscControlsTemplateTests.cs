@@ -1,8 +1,7 @@
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using ZalveFen.Common.HelperClasses;
 using Xunit;
+using static ZalveFen.Tests.EmbeddedXaml;
 
 namespace ZalveFen.Tests
 {
@@ -13,16 +12,10 @@ namespace ZalveFen.Tests
     /// </summary>
     public class MiscControlsTemplateTests
     {
-        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
-        static readonly XNamespace Presentation = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
-
         [Fact]
         public void MarqueePanelIsTheStackPanelAtTheRootOfTheStylesItemsPanel()
         {
-            XElement root;
-            using (Stream s = typeof(GenericHelperClass).Assembly.GetManifestResourceStream("ZalveFen.MiscControls.Marquee.xaml"))
-                root = XElement.Load(s);
-            XElement style = root.Elements().Single(e => (string)e.Attribute(X + "Key") == "ctlStyle");
+            XElement style = Keyed(Load("ZalveFen.MiscControls.Marquee"), "ctlStyle");
 
             XElement panel = style.Elements(Presentation + "Setter")
                 .Single(e => (string)e.Attribute("Property") == "ItemsPanel")

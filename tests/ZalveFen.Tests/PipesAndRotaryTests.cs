@@ -1,24 +1,11 @@
-using System.IO;
-using System.Linq;
 using System.Xml.Linq;
-using ZalveFen.Common.HelperClasses;
 using Xunit;
+using static ZalveFen.Tests.EmbeddedXaml;
 
 namespace ZalveFen.Tests
 {
     public class PipesAndRotaryTests
     {
-        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
-
-        static XElement Load(string styleName)
-        {
-            using (Stream s = typeof(GenericHelperClass).Assembly.GetManifestResourceStream(styleName + ".xaml"))
-            {
-                Assert.True(s != null, styleName + ".xaml is not embedded");
-                return XElement.Load(s);
-            }
-        }
-
         /// <summary>
         /// The code spins PART_Blades about half its ActualWidth/ActualHeight, taken once when the
         /// control loads, and replaces its RenderTransform: the part needs a fixed square size (so
@@ -33,8 +20,7 @@ namespace ZalveFen.Tests
         [InlineData("Tire")]
         public void BladesHaveAFixedSquareSizeAndNoTransform(string name)
         {
-            XElement blades = Load("ZalveFen.RotaryComponents." + name).Descendants()
-                .Single(e => (string)e.Attribute(X + "Name") == "PART_Blades");
+            XElement blades = Named(Load("ZalveFen.RotaryComponents." + name), "PART_Blades");
             Assert.True(double.TryParse((string)blades.Attribute("Width"), out double width) && width > 0);
             Assert.Equal((string)blades.Attribute("Width"), (string)blades.Attribute("Height"));
             Assert.Null(blades.Attribute("RenderTransform"));

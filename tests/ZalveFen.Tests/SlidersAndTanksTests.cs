@@ -1,8 +1,7 @@
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using ZalveFen.Common.HelperClasses;
 using Xunit;
+using static ZalveFen.Tests.EmbeddedXaml;
 
 namespace ZalveFen.Tests
 {
@@ -11,19 +10,6 @@ namespace ZalveFen.Tests
     /// </summary>
     public class SlidersAndTanksTests
     {
-        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
-
-        static XElement Load(string styleName)
-        {
-            using (Stream s = typeof(GenericHelperClass).Assembly.GetManifestResourceStream(styleName + ".xaml"))
-                return XElement.Load(s);
-        }
-
-        static XElement Named(XElement root, string name)
-        {
-            return root.Descendants().Single(e => (string)e.Attribute(X + "Name") == name);
-        }
-
         /// <summary>
         /// Slider's Orientation defaults to Horizontal and the code loads the horizontal file only on
         /// a change to Horizontal, so the vertical file's style must set Vertical and the horizontal
@@ -42,7 +28,7 @@ namespace ZalveFen.Tests
         public void SliderFileMatchesItsOrientation(string name, bool vertical)
         {
             XElement root = Load("ZalveFen.Sliders." + name);
-            XElement style = root.Elements().Single(e => (string)e.Attribute(X + "Key") == "ctlStyle");
+            XElement style = Keyed(root, "ctlStyle");
             bool setsVertical = style.Elements().Any(e => (string)e.Attribute("Property") == "Orientation"
                                                           && (string)e.Attribute("Value") == "Vertical");
             Assert.Equal(vertical, setsVertical);

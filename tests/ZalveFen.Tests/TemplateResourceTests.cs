@@ -1,9 +1,7 @@
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Xml.Linq;
-using ZalveFen.Common.HelperClasses;
 using Xunit;
+using static ZalveFen.Tests.EmbeddedXaml;
 
 namespace ZalveFen.Tests
 {
@@ -13,10 +11,6 @@ namespace ZalveFen.Tests
     /// </summary>
     public class TemplateResourceTests
     {
-        static readonly Assembly Library = typeof(GenericHelperClass).Assembly;
-        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
-        static readonly XNamespace Presentation = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
-
         /// <summary>
         /// The style name the control passes to its base, the type its template targets, and the
         /// parts its code looks up, separated by spaces.
@@ -117,16 +111,11 @@ namespace ZalveFen.Tests
         [MemberData(nameof(Controls))]
         public void EmbeddedLookHoldsTemplateStyleAndParts(string styleName, string controlType, string parts)
         {
-            XElement root;
-            using (Stream s = Library.GetManifestResourceStream(styleName + ".xaml"))
-            {
-                Assert.True(s != null, styleName + ".xaml is not embedded");
-                root = XElement.Load(s);
-            }
+            XElement root = Load(styleName);
             Assert.Equal(Presentation + "ResourceDictionary", root.Name);
 
-            XElement template = root.Elements().Single(e => (string)e.Attribute(X + "Key") == "ctlTemplate");
-            XElement style = root.Elements().Single(e => (string)e.Attribute(X + "Key") == "ctlStyle");
+            XElement template = Keyed(root, "ctlTemplate");
+            XElement style = Keyed(root, "ctlStyle");
             Assert.Equal(Presentation + "ControlTemplate", template.Name);
             Assert.Equal(Presentation + "Style", style.Name);
             Assert.Equal(controlType, TargetTypeOf(template));

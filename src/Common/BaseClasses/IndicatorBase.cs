@@ -204,7 +204,7 @@ namespace ZalveFen.Common.BaseClasses
         public int IndicatorFlashDelay
         {
             get { return (int)GetValue(IndicatorFlashDelayProperty); }
-            set { SetValue(IndicatorFlashDelayProperty, value); ChangeValue(value); }
+            set { SetValue(IndicatorFlashDelayProperty, value); }
         }
         /// <summary>
         /// Gets or sets the GlareBrush for the indicator

@@ -52,6 +52,16 @@ namespace ZalveFen.Tests
               "brdrPointer pointerGrid lblCaption gridRoot BottomTick lbl1 lbl2 lbl3 lbl4 lbl5 lbl6 lbl7 lbl8 lbl9 lbl10" },
 
             // Indicators and LED displays
+            { "ZalveFen.Indicators.PanelIndicator", "ZalveFen.Indicators.PanelIndicator", "PART_LED" },
+            { "ZalveFen.Indicators.TowerIndicatorThreeState", "ZalveFen.Indicators.TowerIndicatorThreeState", "PART_State1 PART_State2 PART_State3" },
+            { "ZalveFen.Indicators.TowerIndicatorFiveState", "ZalveFen.Indicators.TowerIndicatorFiveState", "PART_State1 PART_State2 PART_State3 PART_State4 PART_State5" },
+            { "ZalveFen.LEDDisplays.LEDLight", "ZalveFen.LEDDisplays.LEDLight", "PART_LED" },
+            { "ZalveFen.LEDDisplays.SevenSegmentLEDDisplay", "ZalveFen.LEDDisplays.SevenSegmentLEDDisplay", "Top TopRight BottomRight Bottom BottomLeft TopLeft Middle Decimal" },
+            { "ZalveFen.LEDDisplays.SixteenSegmentLEDDisplay", "ZalveFen.LEDDisplays.SixteenSegmentLEDDisplay", "LT RT RU RL LB RB LL LU X1 X2 Y1 Y2 LUD RUD RLD LLD Decimal" },
+            { "ZalveFen.LEDDisplays.FiveBySevenMatrix", "ZalveFen.LEDDisplays.FiveBySevenMatrix", "Led00 Led10 Led20 Led30 Led40 Led01 Led11 Led21 Led31 Led41 Led02 Led12 Led22 Led32 Led42 Led03 Led13 Led23 Led33 Led43 Led04 Led14 Led24 Led34 Led44 Led05 Led15 Led25 Led35 Led45 Led06 Led16 Led26 Led36 Led46" },
+            { "ZalveFen.LEDDisplays.LEDPanelSevenSegment", "ZalveFen.LEDDisplays.LEDPanelSevenSegment", "stpDisplay" },
+            { "ZalveFen.LEDDisplays.LEDPanelSixteenSegment", "ZalveFen.LEDDisplays.LEDPanelSixteenSegment", "stpDisplay" },
+            { "ZalveFen.LEDDisplays.LEDPanelFiveBySevenMatrix", "ZalveFen.LEDDisplays.LEDPanelFiveBySevenMatrix", "stpDisplay" },
 
             // Input controls and keypads
             { "ZalveFen.InputControls.Label", "ZalveFen.InputControls.Label", "PART_vpBorder PART_ContentHost" },

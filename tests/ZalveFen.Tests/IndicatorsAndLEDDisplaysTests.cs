@@ -1,8 +1,7 @@
-using System.IO;
 using System.Linq;
 using System.Xml.Linq;
-using ZalveFen.Common.HelperClasses;
 using Xunit;
+using static ZalveFen.Tests.EmbeddedXaml;
 
 namespace ZalveFen.Tests
 {
@@ -12,12 +11,9 @@ namespace ZalveFen.Tests
     /// </summary>
     public class IndicatorsAndLEDDisplaysTests
     {
-        static readonly XNamespace X = "http://schemas.microsoft.com/winfx/2006/xaml";
-
         static XElement[] NamedParts(string styleName)
         {
-            using (Stream s = typeof(GenericHelperClass).Assembly.GetManifestResourceStream(styleName + ".xaml"))
-                return XElement.Load(s).Descendants().Where(e => e.Attribute(X + "Name") != null).ToArray();
+            return Load(styleName).Descendants().Where(e => e.Attribute(X + "Name") != null).ToArray();
         }
 
         [Theory]

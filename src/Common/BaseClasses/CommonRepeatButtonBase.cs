@@ -4,7 +4,6 @@
  * "ctlTemplate" and "ctlStyle" entries, serialization leaves both out, and the license is checked
  * when the button loads.
  */
-using System;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -20,7 +19,7 @@ namespace ZalveFen.Common.BaseClasses
         /// <param name="StyleName">The name of the XAML resource file with styles etc</param>
         public CommonRepeatButtonBase(string StyleName)
         {
-            LoadControlTemplate(StyleName);
+            _Style = ButtonLook.Load(this, StyleName);
             this.Loaded += new RoutedEventHandler(CommonRepeatButtonBase_Loaded);
         }
 
@@ -34,27 +33,6 @@ namespace ZalveFen.Common.BaseClasses
         private bool CheckLicense()
         {
             return (ZalveFen.Common.Managers.LicenseManager.bShowedTrialDialog || ZalveFen.Common.Managers.LicenseManager.IsLicensed(this.GetType()));
-        }
-
-        /// <summary>
-        /// Loads StyleName + ".xaml"; a missing or unreadable resource leaves the default look.
-        /// </summary>
-        protected void LoadControlTemplate(string StyleName)
-        {
-            try
-            {
-                System.IO.Stream csTemplate = GetType().Module.Assembly.GetManifestResourceStream(StyleName + ".xaml");
-                if (csTemplate == null)
-                    return;
-
-                ResourceDictionary xamlTemplates = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(csTemplate);
-                csTemplate.Close();
-                this.Template = (ControlTemplate)xamlTemplates["ctlTemplate"];
-                _Style = (Style)xamlTemplates["ctlStyle"];
-                this.Style = _Style;
-            }
-            catch (Exception)
-            { }
         }
 
         protected override bool ShouldSerializeProperty(DependencyProperty dp)

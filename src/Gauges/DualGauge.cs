@@ -609,6 +609,14 @@ namespace ZalveFen.Gauges
 		#endregion
 
 		/// <summary>
+		/// Turns the outer needle, as GaugeBase asks on a Value, Maximum or Minimum change.
+		/// </summary>
+		protected override void ChangeValue(double newValue)
+		{
+			ChangeDualValue(newValue, false);
+		}
+
+		/// <summary>
 		/// Changes Dual Values when we get a new one.
 		/// </summary>
 		/// <param name="newValue">incoming new value.</param>
@@ -657,7 +665,10 @@ namespace ZalveFen.Gauges
 				this.Ticks = GenericHelperClass.CreateTickStrings(this.Minimum, this.Maximum, 11);
 			
 			if(e.Property == InnerMaximumProperty || e.Property == InnerMinimumProperty) 
+			{
 				this.InnerTicks = GenericHelperClass.CreateTickStrings(this.InnerMinimum, this.InnerMaximum, 11);
+				ChangeDualValue(this.InnerValue, true);
+			}
 
 			// Change the ticks on the gauge.
 			if (e.Property == InnerTicksProperty)

@@ -69,6 +69,10 @@ namespace ZalveFen.MiscControls
             StackPanel mqs = GetStackPanel();
             if (mqs != null)
                 mqs.Orientation = this.MarqueeItemsOrientation;
+
+            if (this.AnimationOn)
+                // Measure the animation again on the panel's real orientation
+                this.SetAnimation();
         }
 
         static Marquee()

@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Xml.Linq;
+using ZalveFen.Common.HelperClasses;
 using Xunit;
 using static ZalveFen.Tests.EmbeddedXaml;
 
@@ -134,6 +135,18 @@ namespace ZalveFen.Tests
             var names = root.Descendants().Select(e => (string)e.Attribute(X + "Name") ?? (string)e.Attribute("Name")).ToList();
             foreach (string part in parts.Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries))
                 Assert.True(names.Contains(part), styleName + " lacks the part " + part);
+        }
+
+        /// <summary>
+        /// XamlReader refuses a TemplateBinding as a Setter's Value, in a style or a trigger, and
+        /// the base's catch then leaves the control with WPF's plain look.
+        /// </summary>
+        [Fact]
+        public void NoSetterValueIsATemplateBinding()
+        {
+            foreach (string resource in typeof(GenericHelperClass).Assembly.GetManifestResourceNames().Where(n => n.EndsWith(".xaml")))
+                foreach (XElement setter in Load(resource.Substring(0, resource.Length - 5)).Descendants(Presentation + "Setter"))
+                    Assert.False(((string)setter.Attribute("Value") ?? "").StartsWith("{TemplateBinding"), resource + ": " + setter);
         }
 
         /// <summary>

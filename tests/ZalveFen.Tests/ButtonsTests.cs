@@ -23,17 +23,25 @@ namespace ZalveFen.Tests
         }
 
         /// <summary>
-        /// A style setter would hide the default that the control's static constructor gives.
+        /// A style setter would hide the default that the control's static constructor gives, and
+        /// so would WPF's theme style for ToggleButton (Background) and Slider (BorderBrush) unless
+        /// the look sets OverridesDefaultStyle.
         /// </summary>
         [Theory]
-        [InlineData("ToggleSwitch", "Background")]
-        [InlineData("PlateControl", "Background BorderBrush BorderThickness")]
-        public void StyleLeavesTheControlsOwnDefaults(string name, string properties)
+        [InlineData("Buttons.ToggleSwitch", "Background", true)]
+        [InlineData("Buttons.PlateControl", "Background BorderBrush BorderThickness", false)]
+        [InlineData("Sliders.FaderSlider Sliders.FaderHorizontal Sliders.SimpleSlider Sliders.SimpleHorizontal Sliders.SphericalSlider Sliders.SphericalHorizontal Sliders.TrenchedSlider Sliders.TrenchedHorizontal",
+            "BorderBrush BorderThickness", true)]
+        public void StyleLeavesTheControlsOwnDefaults(string names, string properties, bool themeStyleSetsThem)
         {
-            XElement style = Keyed(Load("ZalveFen.Buttons." + name), "ctlStyle");
-            var set = style.Elements(Presentation + "Setter").Select(e => (string)e.Attribute("Property")).ToList();
-            foreach (string property in properties.Split(' '))
-                Assert.DoesNotContain(property, set);
+            foreach (string name in names.Split(' '))
+            {
+                var setters = Keyed(Load("ZalveFen." + name), "ctlStyle").Elements(Presentation + "Setter").ToList();
+                foreach (string property in properties.Split(' '))
+                    Assert.DoesNotContain(setters, e => (string)e.Attribute("Property") == property);
+                if (themeStyleSetsThem)
+                    Assert.Contains(setters, e => (string)e.Attribute("Property") == "OverridesDefaultStyle" && (string)e.Attribute("Value") == "True");
+            }
         }
     }
 }

@@ -4,6 +4,7 @@
  * "ctlTemplate" and "ctlStyle" entries, serialization leaves both out, and the license is checked
  * when the button loads.
  */
+using System;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -19,7 +20,7 @@ namespace ZalveFen.Common.BaseClasses
         /// <param name="StyleName">The name of the XAML resource file with styles etc</param>
         public CommonToggleButtonBase(string StyleName)
         {
-            _Style = ButtonLook.Load(this, StyleName);
+            LoadControlTemplate(StyleName);
             this.Loaded += new RoutedEventHandler(CommonToggleButtonBase_Loaded);
         }
 
@@ -33,6 +34,27 @@ namespace ZalveFen.Common.BaseClasses
         private bool CheckLicense()
         {
             return (ZalveFen.Common.Managers.LicenseManager.bShowedTrialDialog || ZalveFen.Common.Managers.LicenseManager.IsLicensed(this.GetType()));
+        }
+
+        /// <summary>
+        /// Loads StyleName + ".xaml"; a missing or unreadable resource leaves the default look.
+        /// </summary>
+        protected void LoadControlTemplate(string StyleName)
+        {
+            try
+            {
+                System.IO.Stream csTemplate = GetType().Module.Assembly.GetManifestResourceStream(StyleName + ".xaml");
+                if (csTemplate == null)
+                    return;
+
+                ResourceDictionary xamlTemplates = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(csTemplate);
+                csTemplate.Close();
+                this.Template = (ControlTemplate)xamlTemplates["ctlTemplate"];
+                _Style = (Style)xamlTemplates["ctlStyle"];
+                this.Style = _Style;
+            }
+            catch (Exception)
+            { }
         }
 
         protected override bool ShouldSerializeProperty(DependencyProperty dp)

@@ -205,6 +205,7 @@ namespace ZalveFen.Keypads
                 WireEvent("BtnUp");
                 WireEvent("BtnRight");
                 WireEvent("BtnLeft");
+                ChangeArrowDesign(ArrowDesign);
             }
 
             catch (Exception ex) { }

@@ -104,10 +104,12 @@ namespace ZalveFen.Keypads
                 WireEvent("PART_ButtonClear");
                 WireEvent("PART_ButtonEnter");
 
-                // Reapplies the font size and corner radius now that the template's parts exist;
-                // changes made before load reached OnPropertyChanged but found no parts to update.
+                // Reapplies the font size, corner radius and display value now that the template's
+                // parts exist; changes made before load reached OnPropertyChanged but found no
+                // parts to update.
                 ChangeFontSize(FontSize);
                 ChangeLEDCornerRadius(ButtonInnerCornerRadius);
+                ChangeLEDDisplayValue((string)GetValue(LEDDisplayValueProperty));
             }
             catch (Exception) { }
         }

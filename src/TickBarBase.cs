@@ -295,6 +295,7 @@ namespace ZalveFen
             base.OnApplyTemplate();
             SetPlacement(Placement.ToString());
             SetLabels(Minimum, Maximum, TickFrequency, Placement);
+            ToggleNumbers(IsNumbersVisible);
         }
 
         /// <summary>

@@ -399,6 +399,7 @@ namespace ZalveFen.Common.BaseClasses
         {
             base.OnRenderSizeChanged(sizeInfo);
             UpdateValueFromMinMaxChange(Minimum, Maximum, Value);
+            SetTickLabels(Ticks);
            
         }
         

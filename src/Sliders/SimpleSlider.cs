@@ -360,6 +360,12 @@ namespace ZalveFen.Sliders
 			}
 		}
 
+		public override void OnApplyTemplate()
+		{
+			base.OnApplyTemplate();
+			OnPropertyChanged(new DependencyPropertyChangedEventArgs(IsDraggableProperty, null, IsDraggable));
+		}
+
 		#region Properties
 
 		#region Value

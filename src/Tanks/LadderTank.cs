@@ -26,6 +26,7 @@ namespace ZalveFen.Tanks
     private void IndicatorTank_Loaded(object sender, RoutedEventArgs e)
     {
       ChangeValue(Value);
+      ChangeStrokeThickness();
     }
     static LadderTank()
     {

@@ -185,6 +185,8 @@ namespace ZalveFen.Common.BaseClasses
       if (e.Property == IsEnabledProperty)
       {
         Border glareBorder = Template.FindName("PART_Glare", this) as Border;
+        if (glareBorder == null)
+          return;
         if (e.NewValue != null && (bool)e.NewValue == true)
         {
           glareBorder.Background = GlareBrush;
@@ -194,6 +196,13 @@ namespace ZalveFen.Common.BaseClasses
           glareBorder.Background = new System.Windows.Media.SolidColorBrush(System.Windows.Media.Color.FromArgb(149, 0, 0, 0));
         }
       }
+    }
+
+    public override void OnApplyTemplate()
+    {
+      base.OnApplyTemplate();
+      if (!IsEnabled)
+        OnPropertyChanged(new DependencyPropertyChangedEventArgs(IsEnabledProperty, true, false));
     }
   }
 }

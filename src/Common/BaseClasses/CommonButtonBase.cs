@@ -51,6 +51,7 @@ namespace ZalveFen.Common.BaseClasses
 
             // The ring starts hidden: size 0 sets every side of the hint border to zero thickness.
             SetIndicatorBorderSize(0);
+            CommonButtonBase_IsEnabledChanged(this, new DependencyPropertyChangedEventArgs());
         }
 
         private bool CheckLicense()

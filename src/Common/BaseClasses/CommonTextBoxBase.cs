@@ -56,6 +56,7 @@ namespace ZalveFen.Common.BaseClasses
             }
 
             SetIndicatorBorderSize(0);
+            CommonTextBoxBase_IsEnabledChanged(this, new DependencyPropertyChangedEventArgs());
 
             //Show the watermark
             ShowWatermark();

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Xml.Linq;
 using Xunit;
 using static ZalveFen.Tests.EmbeddedXaml;
@@ -32,6 +33,33 @@ namespace ZalveFen.Tests
         {
             foreach (string way in new[] { "Up", "Down", "Left", "Right" })
                 Assert.Equal(way, (string)Part("ZalveFen.Keypads.ArrowKeypad", "Btn" + way).Attribute("ArrowDirection"));
+        }
+
+        /// <summary>
+        /// ArrowButton's style fixes 50x50, more than a cell of the 150x150 keypad: the keys fill their
+        /// cells instead.
+        /// </summary>
+        [Fact]
+        public void ArrowKeysFillTheirCells()
+        {
+            foreach (string way in new[] { "Up", "Down", "Left", "Right" })
+                foreach (string size in new[] { "Width", "Height" })
+                    Assert.Equal("Auto", (string)Part("ZalveFen.Keypads.ArrowKeypad", "Btn" + way).Attribute(size));
+        }
+
+        /// <summary>
+        /// At the style's height, less the frame (10 and 2 a side), PaddingKeypad (20 top, 10 bottom),
+        /// LEDBorderThickness (25 a side) and the panel's inner border (2 a side), the display's row
+        /// keeps room for digits.
+        /// </summary>
+        [Fact]
+        public void KeypadDisplayRowHasRoomForDigits()
+        {
+            XElement root = Load("ZalveFen.Keypads.NumericKeypad");
+            double height = (double)Keyed(root, "ctlStyle").Elements().Single(e => (string)e.Attribute("Property") == "Height").Attribute("Value");
+            double[] stars = Named(root, "LEDPanel").Parent.Elements().First(e => e.Name.LocalName == "Grid.RowDefinitions").Elements()
+                                                    .Select(r => double.Parse(((string)r.Attribute("Height") ?? "1*").TrimEnd('*'))).ToArray();
+            Assert.True((height - 24 - 30) * stars[0] / stars.Sum() - 54 >= 20);
         }
 
         [Fact]

@@ -38,6 +38,32 @@ namespace ZalveFen.Tests
         }
 
         /// <summary>
+        /// WPF's Track moves the thumb's centre from half the thumb's length to the track's length less
+        /// that (SimpleSlider's code adds a margin of 2 on PART_Track), while VPTickBar spreads its
+        /// numbers over its whole length and its ticks over all but ReservedSpace: each tick bar has no
+        /// ReservedSpace and is inset by that much, and the track's column or row holds a sized thumb.
+        /// </summary>
+        [Fact]
+        public void SliderScalesSpanTheThumbsTravel()
+        {
+            foreach (string look in new[] { "Fader", "Simple", "Spherical", "Trenched" })
+                foreach (string name in new[] { look + "Slider", look + "Horizontal" })
+                {
+                    XElement root = Load("ZalveFen.Sliders." + name);
+                    bool vertical = name.EndsWith("Slider");
+                    XElement thumb = root.Descendants(Presentation + "Thumb").Single();
+                    double inset = (double)thumb.Attribute(vertical ? "Height" : "Width") / 2 + (look == "Simple" ? 2 : 0);
+                    foreach (string bar in new[] { "TopTick", "BottomTick" })
+                    {
+                        Assert.Null(Named(root, bar).Attribute("ReservedSpace"));
+                        Assert.Equal(vertical ? "0," + inset : inset + ",0", (string)Named(root, bar).Attribute("Margin"));
+                    }
+                    XElement track = Named(root, "gridRoot").Elements().SelectMany(e => e.Elements()).ElementAt(1);
+                    Assert.True(((double?)track.Attribute(vertical ? "MinWidth" : "MinHeight") ?? 0) >= ((double?)thumb.Attribute(vertical ? "Width" : "Height") ?? 0));
+                }
+        }
+
+        /// <summary>
         /// The code sets only the fluid's Height, so the fluid rises from the bottom only when it is
         /// bottom-aligned.
         /// </summary>

@@ -12,8 +12,7 @@ namespace ZalveFen.Gauges
 	{
 		private void DualGauge_Loaded(object sender, System.Windows.RoutedEventArgs e)
 		{
-			// Initialize the values of needles when control loads
-			ChangeDualValue(this.Value, false);
+			// Initialize the inner needle when control loads; GaugeBase turns the outer one through ChangeValue
 			ChangeDualValue(this.InnerValue, true);
 
 			// Initialize the labels on the gauge
@@ -656,9 +655,6 @@ namespace ZalveFen.Gauges
 			// Change the needle dynamically
 			if (e.Property == InnerValueProperty)
 				ChangeDualValue((double)e.NewValue, true);
-
-			if (e.Property == ValueProperty)
-				ChangeDualValue((double)e.NewValue, false);
 
 			// Change the ticks dynamically
 			if (e.Property == MaximumProperty || e.Property == MinimumProperty) 

@@ -233,6 +233,7 @@ namespace ZalveFen.Common.BaseClasses
             base.OnApplyTemplate();
             DependencyPropertyChangedEventArgs e = new DependencyPropertyChangedEventArgs(Slider.TickPlacementProperty, null, TickPlacement);
             OnPropertyChanged(e);
+            OnPropertyChanged(new DependencyPropertyChangedEventArgs(Slider.TicksProperty, null, Ticks));
             UpdateLayout();
         }
 

@@ -44,6 +44,7 @@ namespace ZalveFen.Common.BaseClasses
             }
 
             SetIndicatorBorderSize(0);
+            CommonPasswordBoxBase_IsEnabledChanged(this, new DependencyPropertyChangedEventArgs());
 
             PasswordBox passBox = this.Template.FindName("PART_PasswordBox", this) as PasswordBox;
             if (passBox != null)

@@ -131,6 +131,7 @@ namespace ZalveFen.Keypads
                 {
                     ZalveFen.Buttons.GenericButton newEventButton =
                         Template.FindName(btnName, this) as ZalveFen.Buttons.GenericButton;
+                    newEventButton.PreviewMouseDown -= new MouseButtonEventHandler(gbtn_PreviewMouseDown);
                     newEventButton.PreviewMouseDown += new MouseButtonEventHandler(gbtn_PreviewMouseDown);
                 }
 
@@ -138,6 +139,7 @@ namespace ZalveFen.Keypads
                 {
                     ZalveFen.Buttons.ArrowButton newEventButton =
                         Template.FindName(btnName, this) as ZalveFen.Buttons.ArrowButton;
+                    newEventButton.PreviewMouseDown -= new MouseButtonEventHandler(btnArrow_PreviewMouseDown);
                     newEventButton.PreviewMouseDown += new MouseButtonEventHandler(btnArrow_PreviewMouseDown);
                 }
             }

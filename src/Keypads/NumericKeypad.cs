@@ -53,6 +53,7 @@ namespace ZalveFen.Keypads
                 // FindName returns null for a part name the template lacks, so the cast yields
                 // null and the next line throws; the catch leaves just that button unwired.
                 GenericButton btn = (Template.FindName(btnName, this) as GenericButton);
+                btn.PreviewMouseLeftButtonDown -= gbtn_PreviewMouseLeftButtonDown;
                 btn.PreviewMouseLeftButtonDown += gbtn_PreviewMouseLeftButtonDown;
             }
             catch (Exception) { }

@@ -50,6 +50,7 @@ namespace ZalveFen.Keypads
                 GenericButton btn = (Template.FindName(btnName, this) as GenericButton);
                 // PreviewMouseDown fires for any mouse button, so a right or middle click also
                 // reports the key; NumericKeypad listens to the left button only.
+                btn.PreviewMouseDown -= gbtn_PreviewMouseDown;
                 btn.PreviewMouseDown += gbtn_PreviewMouseDown;
             }
             catch (Exception) { }

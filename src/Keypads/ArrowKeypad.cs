@@ -131,7 +131,6 @@ namespace ZalveFen.Keypads
                 {
                     ZalveFen.Buttons.GenericButton newEventButton =
                         Template.FindName(btnName, this) as ZalveFen.Buttons.GenericButton;
-                    newEventButton.PreviewMouseDown -= new MouseButtonEventHandler(gbtn_PreviewMouseDown);
                     newEventButton.PreviewMouseDown += new MouseButtonEventHandler(gbtn_PreviewMouseDown);
                 }
 
@@ -201,6 +200,7 @@ namespace ZalveFen.Keypads
             {
                 GenericButton newEventButton =
                    Template.FindName("BtnEnter", this) as GenericButton;
+                newEventButton.PreviewMouseDown -= new MouseButtonEventHandler(gbtn_PreviewMouseDown);
                 newEventButton.PreviewMouseDown += new MouseButtonEventHandler(gbtn_PreviewMouseDown);
 
                 WireEvent("BtnDown");

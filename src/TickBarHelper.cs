@@ -15,14 +15,14 @@ class TickBarHelper
     {
         double Range = max - min;
         double RMiddle = Range / tickFreq;
-        return (int)RMiddle;
+        return (int)Math.Round(RMiddle);
     }
 
     public static bool IsDivisable(double tickFreq, double min, double max)
     {
         double Range = max - min;
-        double Remainder = Range % tickFreq;
-        if (Remainder == 0) return true;
+        double Remainder = Math.IEEERemainder(Range, tickFreq);
+        if (Math.Abs(Remainder) <= Math.Abs(tickFreq) * 1e-9) return true;
         return false;
     }
 }

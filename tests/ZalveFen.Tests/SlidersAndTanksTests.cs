@@ -64,6 +64,18 @@ namespace ZalveFen.Tests
         }
 
         /// <summary>
+        /// VPTickBar numbers every tick when the range is a whole number of TickFrequency steps and
+        /// only the ends otherwise; a fractional frequency still makes whole steps.
+        /// </summary>
+        [Fact]
+        public void TickNumbersCountTheWholeStepsOfAFractionalFrequency()
+        {
+            Assert.True(TickBarHelper.IsDivisable(0.1, 0, 1));
+            Assert.Equal(3, TickBarHelper.NumberOfLabels(0.1, 0, 0.3));
+            Assert.False(TickBarHelper.IsDivisable(3, 0, 10));
+        }
+
+        /// <summary>
         /// The code sets only the fluid's Height, so the fluid rises from the bottom only when it is
         /// bottom-aligned.
         /// </summary>

@@ -207,7 +207,7 @@ namespace ZalveFen
                     OnRenderSizeChanged(null);
                     break;
                 case "Ticks":
-                    DoubleCollection dCollection = CollectionCreator(e.NewValue.ToString());
+                    DoubleCollection dCollection = CollectionCreator(Convert.ToString(e.NewValue));
 
                     if (dCollection != null) SetTicks(dCollection);
                     break;

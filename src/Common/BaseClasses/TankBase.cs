@@ -184,6 +184,8 @@ namespace ZalveFen.Common.BaseClasses
       //Reference tank control child parts
       if (e.Property == IsEnabledProperty)
       {
+        if (Template == null)
+          return;
         Border glareBorder = Template.FindName("PART_Glare", this) as Border;
         if (glareBorder == null)
           return;

@@ -174,7 +174,7 @@ namespace ZalveFen.Common.Primitives
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
             base.OnPropertyChanged(e);
-            if (e.Property == ThresholdStartProperty | e.Property == ThresholdStopProperty)
+            if (e.Property == ThresholdStartProperty | e.Property == ThresholdStopProperty | e.Property == CenterXProperty | e.Property == CenterYProperty | e.Property == BeginningRangeProperty | e.Property == EndingRangeProperty)
             {
                 if (IsReady())
                 {

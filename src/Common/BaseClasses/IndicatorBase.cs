@@ -80,7 +80,7 @@ namespace ZalveFen.Common.BaseClasses
         /// <summary>
         /// Storage for the Caption dependency
         /// </summary>
-        public static readonly DependencyProperty CaptionProperty = DependencyProperty.Register("Caption", typeof(string), typeof(IndicatorBase),
+        public static readonly DependencyProperty CaptionProperty = DependencyProperty.Register("Caption", typeof(object), typeof(IndicatorBase),
          new PropertyMetadata(""));
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace ZalveFen.Common.BaseClasses
         [Description("Get or set the caption."), Browsable(true), Category("Text")]
         public object Caption
         {
-            get { return this.GetValue(CaptionProperty) as string; }
+            get { return this.GetValue(CaptionProperty); }
             set { this.SetValue(CaptionProperty, value); }
         }
 

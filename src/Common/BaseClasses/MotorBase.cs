@@ -163,7 +163,7 @@ namespace ZalveFen.Common.BaseClasses
         public object Caption
         {
             get { return GetValue(CaptionProperty) as string; }
-            set { SetValue(CaptionProperty, value); }
+            set { SetValue(CaptionProperty, value == null ? null : value.ToString()); }
         }
         #endregion
 

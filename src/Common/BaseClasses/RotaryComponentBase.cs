@@ -132,7 +132,7 @@ namespace ZalveFen.Common.BaseClasses
         }
 
         public static readonly DependencyProperty CaptionProperty =
-            DependencyProperty.Register("Caption", typeof(string), typeof(RotaryComponentBase),
+            DependencyProperty.Register("Caption", typeof(object), typeof(RotaryComponentBase),
             new PropertyMetadata(""));
 
         [Category("Text")]
@@ -142,7 +142,7 @@ namespace ZalveFen.Common.BaseClasses
         {
             get
             {
-                return GetValue(CaptionProperty) as string; 
+                return GetValue(CaptionProperty); 
             }
             set { 
                 SetValue(CaptionProperty, value);

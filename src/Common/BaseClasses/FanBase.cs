@@ -94,7 +94,7 @@ namespace ZalveFen.Common.BaseClasses
 
                          if (durationTime < 0.5)
                              durationTime = 0;
-                         dblanimate.Duration = new Duration(new TimeSpan(0, 0, 0, 0, (Convert.ToInt32(durationTime))));
+                         dblanimate.Duration = new Duration(TimeSpan.FromMilliseconds(durationTime));
                          RotateTransform rotateTransform = new RotateTransform(0, (bladesElem.ActualWidth / 2), (bladesElem.ActualHeight / 2));
                          rotateTransform.BeginAnimation(RotateTransform.AngleProperty, dblanimate);
                          bladesElem.RenderTransform = rotateTransform;

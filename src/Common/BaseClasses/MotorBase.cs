@@ -84,13 +84,13 @@ namespace ZalveFen.Common.BaseClasses
 
                 if (indicatorShape != null)
                 {
-                    if (MotorSpeed != double.NaN && MotorSpeed > 0)
+                    if (MotorSpeed != double.NaN && Math.Abs(MotorSpeed) > 0)
                     {
                         double durationTime = (1 / (Math.Abs(MotorSpeed))) * 100000;
 
                         if (durationTime < 0.5)
                             durationTime = 0;
-                        opacityAnimate.Duration = new Duration(new TimeSpan(0, 0, 0, 0, (Convert.ToInt32(durationTime))));
+                        opacityAnimate.Duration = new Duration(TimeSpan.FromMilliseconds(durationTime));
                         indicatorShape.BeginAnimation(OpacityProperty, opacityAnimate);
                     }
                     else

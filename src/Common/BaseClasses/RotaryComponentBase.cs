@@ -27,7 +27,7 @@ namespace ZalveFen.Common.BaseClasses
                 doubleAnimation.To = 360;
                 doubleAnimation.RepeatBehavior = System.Windows.Media.Animation.RepeatBehavior.Forever;
                 FrameworkElement f = this.Template.FindName("PART_Blades", this) as FrameworkElement;
-                System.Windows.Controls.Canvas canvas = f.Parent as System.Windows.Controls.Canvas;
+                System.Windows.Controls.Canvas canvas = f == null ? null : f.Parent as System.Windows.Controls.Canvas;
 
                 if (f != null)
                 {
@@ -37,7 +37,7 @@ namespace ZalveFen.Common.BaseClasses
 
                         if (duration < 0.5)
                             duration = 0.0;
-                        doubleAnimation.Duration = new Duration(new TimeSpan(0, 0, 0, 0, Convert.ToInt32(duration)));
+                        doubleAnimation.Duration = new Duration(TimeSpan.FromMilliseconds(duration));
                         System.Windows.Media.RotateTransform rt = new System.Windows.Media.RotateTransform(0.0, f.ActualWidth / 2, f.ActualHeight / 2);
                         rt.BeginAnimation(System.Windows.Media.RotateTransform.AngleProperty, doubleAnimation);
                         f.RenderTransform = rt;

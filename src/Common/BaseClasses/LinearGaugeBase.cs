@@ -413,7 +413,7 @@ namespace ZalveFen.Common.BaseClasses
         
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
-            if (e.Property.Name != "IsDirectionReversed") base.OnPropertyChanged(e);
+            base.OnPropertyChanged(e);
             try
             {
                 switch (e.Property.Name)

@@ -147,7 +147,7 @@ namespace ZalveFen.Common.BaseClasses
 				this._Style = (Style)tmpResource["ctlStyle"];
 				this.Style = _Style;
 				}
-			catch(Exception) {  }
+			catch(Exception) { throw; }
 			}
 
 		#endregion Methods 

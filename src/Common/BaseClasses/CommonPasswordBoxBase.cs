@@ -451,6 +451,7 @@ namespace ZalveFen.Common.BaseClasses
             }
             catch (Exception)
             {
+                throw;
             }
         }
         private void CommonPasswordBoxBase_IsEnabledChanged(object sender, DependencyPropertyChangedEventArgs e)

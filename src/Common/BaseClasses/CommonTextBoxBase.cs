@@ -331,7 +331,7 @@ namespace ZalveFen.Common.BaseClasses
             }
             catch (Exception ex)
             {
-                return;
+                throw;
             }
         }
 

@@ -26,6 +26,7 @@ namespace ZalveFen.MiscControls {
             : base("ZalveFen.MiscControls.DateTimeDisplay") {
             try {
                 this.Loaded += new RoutedEventHandler(DateTimeDisplay_Loaded);
+                this.Unloaded += new RoutedEventHandler(DateTimeDisplay_Unloaded);
             } catch (Exception) {
             }
         }
@@ -66,6 +67,10 @@ namespace ZalveFen.MiscControls {
         #region Event Handlers
         private void DateTimeDisplay_Loaded(object sender, RoutedEventArgs e) {
             CreateTimer();
+        }
+
+        private void DateTimeDisplay_Unloaded(object sender, RoutedEventArgs e) {
+            _timer.Stop();
         }
 
         private void _timer_Tick(object sender, EventArgs e) {

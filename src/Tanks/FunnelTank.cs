@@ -29,7 +29,7 @@ namespace ZalveFen.Tanks
         ChangeValue(Value);
       else if (e.Property == FrameworkElement.FlowDirectionProperty)
       {
-        if ((FlowDirection)e.NewValue == FlowDirection.RightToLeft)
+        if ((FlowDirection)e.NewValue == FlowDirection.RightToLeft && Template != null)
         {
           Path pathElement = Template.FindName("OutLine", this) as Path;
           if (pathElement != null)
@@ -44,6 +44,13 @@ namespace ZalveFen.Tanks
     {
       base.OnRenderSizeChanged(sizeInfo);
       ChangeValue(Value);
+    }
+
+    public override void OnApplyTemplate()
+    {
+      base.OnApplyTemplate();
+      if (FlowDirection == FlowDirection.RightToLeft)
+        OnPropertyChanged(new DependencyPropertyChangedEventArgs(FlowDirectionProperty, FlowDirection.LeftToRight, FlowDirection.RightToLeft));
     }
   }
 }

@@ -50,6 +50,12 @@ namespace ZalveFen.Tanks
       base.OnPropertyChanged(e);
     }
 
+    protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
+    {
+      base.OnRenderSizeChanged(sizeInfo);
+      ChangeValue(Value);
+    }
+
     #region Properties 
 
     [System.ComponentModel.Browsable(true)]

@@ -48,6 +48,12 @@ namespace ZalveFen.Tanks
       base.OnPropertyChanged(e);
     }
 
+    protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
+    {
+      base.OnRenderSizeChanged(sizeInfo);
+      ChangeValue(Value);
+    }
+
     private void ChangeStrokeThickness()
     {
       if (Template == null)

@@ -107,7 +107,7 @@ namespace ZalveFen.Tanks
 					if (Delay < .5)
 						Delay = 0;
 
-					D1.Duration = new Duration(new TimeSpan(0, 0, 0, 0, Convert.ToInt32(Delay)));
+					D1.Duration = new Duration(TimeSpan.FromMilliseconds(Delay));
 
 					System.Windows.Media.RotateTransform Rotate1 = new System.Windows.Media.RotateTransform(0, 0, RightBlade.ActualHeight / 2);
 					Rotate1.BeginAnimation(System.Windows.Media.RotateTransform.AngleProperty, D1);
@@ -190,6 +190,12 @@ namespace ZalveFen.Tanks
 					StrokeThickness = 10;
 
 			base.OnPropertyChanged(e);
+		}
+
+		protected override void OnRenderSizeChanged(SizeChangedInfo sizeInfo)
+		{
+			base.OnRenderSizeChanged(sizeInfo);
+			ChangeValue(Value);
 		}
 	}
 }

@@ -139,7 +139,7 @@ namespace ZalveFen.Sliders
 				break;
 
 				case "Ticks":
-				// Both tick bars receive the same Ticks text.
+				// Each tick bar found receives the same Ticks text.
 				var top = Template.FindName("TopTick",
 				                            this) as VPTickBar;
 
@@ -152,8 +152,10 @@ namespace ZalveFen.Sliders
 					return;
 
 
-				top.Ticks = e.NewValue.ToString();
-				bottom.Ticks = e.NewValue.ToString();
+				if (top != null)
+					top.Ticks = e.NewValue.ToString();
+				if (bottom != null)
+					bottom.Ticks = e.NewValue.ToString();
 				break;
 
 				case "TickPlacement":

@@ -189,12 +189,14 @@ namespace ZalveFen.Sliders
 					var bottom = Template.FindName("BottomTick",
 					                               this) as VPTickBar;
 
-					// Runs when at least one tick bar is found, and gives both the same Ticks
-					// text.
+					// Runs when at least one tick bar is found, and gives each bar found the same
+					// Ticks text.
 					if (bottom != null || top != null)
 					{
-						top.Ticks = e.NewValue.ToString();
-						bottom.Ticks = e.NewValue.ToString();
+						if (top != null)
+							top.Ticks = e.NewValue.ToString();
+						if (bottom != null)
+							bottom.Ticks = e.NewValue.ToString();
 					}
 				}
 

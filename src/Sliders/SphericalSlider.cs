@@ -199,16 +199,16 @@ namespace ZalveFen.Sliders
                 this.SetValue(RangeBase.ValueProperty, value);
             }
 
-            // Pushes the text form of the new tick collection into both tick bars of the current
-            // template.
+            // Pushes the text form of the new tick collection into each tick bar the current
+            // template has.
             if (e.Property.Name == "Ticks")
             {
                 var topTick = Template.FindName("TopTick", this) as VPTickBar;
                 var bottomTick = Template.FindName("BottomTick", this) as VPTickBar;
                 if (bottomTick != null || topTick != null)
                 {
-                    topTick.Ticks = e.NewValue.ToString();
-                    bottomTick.Ticks = e.NewValue.ToString();
+                    if (topTick != null) topTick.Ticks = e.NewValue.ToString();
+                    if (bottomTick != null) bottomTick.Ticks = e.NewValue.ToString();
                 }
             }
 

@@ -134,15 +134,15 @@ namespace ZalveFen.Sliders
                 }
             }
 
-            // Gives both tick bars the new tick collection in its string form.
+            // Gives each tick bar found the new tick collection in its string form.
             if (e.Property.Name == "Ticks")
             {
                 var topTick = Template.FindName("TopTick", this) as VPTickBar;
                 var bottomTick = Template.FindName("BottomTick", this) as VPTickBar;
                 if (bottomTick != null || topTick != null)
                 {
-                    topTick.Ticks = e.NewValue.ToString();
-                    bottomTick.Ticks = e.NewValue.ToString();
+                    if (topTick != null) topTick.Ticks = e.NewValue.ToString();
+                    if (bottomTick != null) bottomTick.Ticks = e.NewValue.ToString();
                 }
             }
 

@@ -1,8 +1,8 @@
 /*
  * Sets up a simple slider. The static constructor registers IsDraggable (default true) and
  * ThumbStrokeThickness (default 1.0) and overrides the brush and corner-radius defaults.
- * OnPropertyChanged first caps tooltip precision at 99. On Orientation changes it loads the
- * horizontal or vertical template and does not pass the change to the base. Every other change
+ * OnPropertyChanged first caps tooltip precision at 99. On Orientation changes it passes the
+ * change to the base and loads the horizontal or vertical template. Every other change
  * goes to the base first and then to handlers that copy Ticks to the tick bars, enable or disable
  * the thumb, resize the tick rows or columns and set track margins, and re-push Value when
  * direction reverses. The remaining properties wrap range and selection properties for the
@@ -167,10 +167,12 @@ namespace ZalveFen.Sliders
 				}
 			}
 
-			// Orientation changes stop in this block: they load a template and never reach
-			// base.OnPropertyChanged.
+			// Orientation changes stop in this block: they go to base.OnPropertyChanged and then
+			// load a template.
 			if (e.Property.Name == "Orientation")
 			{
+				base.OnPropertyChanged(e);
+
 				if (e.NewValue.ToString() == "Horizontal")
 					LoadControlTemplate(@"ZalveFen.Sliders.SimpleHorizontal");
 

@@ -121,21 +121,21 @@ namespace ZalveFen.Sliders
 				break;
 
 				case "IsDirectionReversed":
-				// Setting Value to 0 and back creates two real changes, so both the track and the
-				// slider process Value under the new direction. When Value is already 0, neither
-				// set changes anything.
+				// The track arranges again under the new direction. Setting Value to 0 and back as
+				// current values creates two real changes, so the slider processes Value under the
+				// new direction and keeps a binding on Value. When Value is already 0, neither set
+				// changes anything.
 				var track = Template.FindName("PART_Track",
 				                              this) as Track;
 				var val = GetValue(RangeBase.ValueProperty);
 
 				if (track != null)
 				{
-					track.SetValue(RangeBase.ValueProperty, 0d);
-					track.SetValue(RangeBase.ValueProperty, val);
+					track.InvalidateArrange();
 				}
 
-				SetValue(RangeBase.ValueProperty, 0d);
-				SetValue(RangeBase.ValueProperty, val);
+				SetCurrentValue(RangeBase.ValueProperty, 0d);
+				SetCurrentValue(RangeBase.ValueProperty, val);
 				break;
 
 				case "Ticks":

@@ -345,21 +345,21 @@ namespace ZalveFen.Sliders
 
 				if (e.Property.Name == "IsDirectionReversed")
 				{
-					// Setting Value to 0 and back produces two real changes, so the track and
-					// slider handle Value under the new direction. When Value is already 0,
-					// nothing changes.
+					// The track arranges again under the new direction. Setting Value to 0 and
+					// back as current values produces two real changes, so the slider handles
+					// Value under the new direction and keeps a binding on Value. When Value is
+					// already 0, nothing changes.
 					var track = Template.FindName("PART_Track",
 					                              this) as Track;
 					var val = GetValue(RangeBase.ValueProperty);
 
 					if (track != null)
 					{
-						track.SetValue(RangeBase.ValueProperty, 0d);
-						track.SetValue(RangeBase.ValueProperty, val);
+						track.InvalidateArrange();
 					}
 
-					SetValue(RangeBase.ValueProperty, 0d);
-					SetValue(RangeBase.ValueProperty, val);
+					SetCurrentValue(RangeBase.ValueProperty, 0d);
+					SetCurrentValue(RangeBase.ValueProperty, val);
 				}
 			}
 		}

@@ -182,9 +182,10 @@ namespace ZalveFen.Sliders
                 }
             }
 
-            // Writing 0 and then the saved value produces two real changes on both the track part
-            // and the slider. Track.Value affects arrange, so the thumb is re-placed under the new
-            // direction. When the value is already 0, neither write changes anything.
+            // The track part arranges again, so the thumb is re-placed under the new direction.
+            // Writing 0 and then the saved value as current values produces two real changes on
+            // the slider and keeps a binding on Value. When the value is already 0, neither write
+            // changes anything.
             if (e.Property.Name == "IsDirectionReversed")
             {
                 var track = Template.FindName("PART_Track", this) as Track;
@@ -192,11 +193,10 @@ namespace ZalveFen.Sliders
                 var value = GetValue(RangeBase.ValueProperty);
                 if (track != null)
                 {
-                    track.SetValue(Track.ValueProperty, (double)0);
-                    track.SetValue(Track.ValueProperty, value);
+                    track.InvalidateArrange();
                 }
-                this.SetValue(RangeBase.ValueProperty, (double)0);
-                this.SetValue(RangeBase.ValueProperty, value);
+                this.SetCurrentValue(RangeBase.ValueProperty, (double)0);
+                this.SetCurrentValue(RangeBase.ValueProperty, value);
             }
 
             // Pushes the text form of the new tick collection into each tick bar the current

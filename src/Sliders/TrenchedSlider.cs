@@ -218,9 +218,10 @@ namespace ZalveFen.Sliders
                 }
             }
 
-            // Writes 0 and then the saved value to both the track part and the slider, producing
-            // two real changes. Since Track.Value affects arrange, the thumb is repositioned for
-            // the reversed direction. If the value is already 0, the writes change nothing.
+            // The track part arranges again, so the thumb is repositioned for the reversed
+            // direction. Writes 0 and then the saved value to the slider as current values,
+            // producing two real changes and keeping a binding on Value. If the value is already
+            // 0, the writes change nothing.
             if (e.Property.Name == "IsDirectionReversed")
             {
                 var track = Template.FindName("PART_Track", this) as Track;
@@ -228,11 +229,10 @@ namespace ZalveFen.Sliders
                 var value = GetValue(RangeBase.ValueProperty);
                 if (track != null)
                 {
-                    track.SetValue(Track.ValueProperty, (double)0);
-                    track.SetValue(Track.ValueProperty, value);
+                    track.InvalidateArrange();
                 }
-                this.SetValue(RangeBase.ValueProperty, (double)0);
-                this.SetValue(RangeBase.ValueProperty, value);
+                this.SetCurrentValue(RangeBase.ValueProperty, (double)0);
+                this.SetCurrentValue(RangeBase.ValueProperty, value);
             }
         }
 

@@ -135,7 +135,11 @@ namespace ZalveFen.Indicators
 		protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
 			{
 			base.OnPropertyChanged(e);
-			if (e.Property == ValueProperty)
+			if ((e.Property == ValueProperty) ||
+				(e.Property == State2ThresholdProperty) ||
+				(e.Property == State3ThresholdProperty) ||
+				(e.Property == State4ThresholdProperty) ||
+				(e.Property == State5ThresholdProperty))
 				ChangeValue(this.Value);
 			}
 

@@ -89,7 +89,9 @@ namespace ZalveFen.Indicators
 		protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
 			{
 			base.OnPropertyChanged(e);
-			if (e.Property == ValueProperty)
+			if ((e.Property == ValueProperty) ||
+				(e.Property == State2ThresholdProperty) ||
+				(e.Property == State3ThresholdProperty))
 				ChangeValue(this.Value);
 			}
 

@@ -187,9 +187,9 @@ namespace ZalveFen.Gauges
             Label lblCaption3 = this.Template.FindName("lblHighCaption", this) as Label;
             if (captions.Length != 3)
             {
-                lblCaption1.Content = string.Empty;
-                lblCaption2.Content = string.Empty;
-                lblCaption3.Content = string.Empty;
+                if (null != lblCaption1) lblCaption1.Content = string.Empty;
+                if (null != lblCaption2) lblCaption2.Content = string.Empty;
+                if (null != lblCaption3) lblCaption3.Content = string.Empty;
             }
             else
             {

@@ -150,9 +150,9 @@ namespace ZalveFen.Gauges
                 Polyline polyline = (Template.FindName("PART_Needle", this) as Polyline);
                 double rotationAngle = GenericHelperClass.GetRotationAngle(240.06906077348, this.Maximum, this.Minimum, newValue);
                 RotateTransform rt = new RotateTransform(rotationAngle, 400, 400);
-                polyline.RenderTransform = rt;
                 if (polyline == null)
                     return;
+                polyline.RenderTransform = rt;
                 SetDashNumDisplayLabels(newValue.ToString(CultureInfo.InvariantCulture));
             }
             catch { }

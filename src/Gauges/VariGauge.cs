@@ -139,8 +139,8 @@ namespace ZalveFen.Gauges
                 Polyline line = this.Template.FindName("PART_Needle", this) as Polyline;
                 double angle = GenericHelperClass.GetRotationAngle(146.0, this.Maximum, this.Minimum, newValue);
                 RotateTransform rotation = new RotateTransform(angle, 113, 135);
-                line.RenderTransform = rotation;
                 if (line == null) return;
+                line.RenderTransform = rotation;
 
             }
             catch (Exception)

@@ -43,6 +43,9 @@ namespace ZalveFen.MiscControls
         // Marquee animations
         internal TranslateTransform _tt = new TranslateTransform(0, 0);
 
+        // Name the animations find _tt by; the Marquee's own Name may be empty
+        internal const string _ttName = "marqueeTransform";
+
         // Property Paths don't change
         internal PropertyPath _ppX = new PropertyPath(TranslateTransform.XProperty);
         internal PropertyPath _ppY = new PropertyPath(TranslateTransform.YProperty);
@@ -478,14 +481,14 @@ namespace ZalveFen.MiscControls
                     // We are on first pass
                     NameScope.SetNameScope(this._tt, new NameScope());
 
-                    sp.RegisterName(this.Name, this._tt);
+                    sp.RegisterName(_ttName, this._tt);
                     sp.RenderTransform = _tt;
 
                     this._marqueeStoryboard = new Storyboard();
 
                     // Set target name on animations
-                    Storyboard.SetTargetName(this._da1, this.Name);
-                    Storyboard.SetTargetName(this._da2, this.Name);
+                    Storyboard.SetTargetName(this._da1, _ttName);
+                    Storyboard.SetTargetName(this._da2, _ttName);
 
                     // Add our DoubleAnimation objects to Storyboard
                     this._marqueeStoryboard.Children.Add(this._da1);

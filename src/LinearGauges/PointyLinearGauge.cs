@@ -175,13 +175,9 @@ namespace ZalveFen.LinearGauges
 
         private double LeftToRightRatioLG(double linearGaugeMaxRange, double minimum, double maximum, double newValue)
         {
-            double maxRange = linearGaugeMaxRange;
-
             double middlePercent = ((newValue - minimum) / ((maximum - minimum)));
 
-            double middleValue = maxRange * middlePercent;
-
-            return middleValue;
+            return linearGaugeMaxRange * middlePercent;
         }
     }
 }

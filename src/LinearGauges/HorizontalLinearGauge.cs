@@ -120,14 +120,14 @@ namespace ZalveFen.LinearGauges
                 if (newValue > Maximum || newValue < Minimum)
                     return;
 
-                FrameworkElement pointer = Template.FindName("PART_ValueRegion", this) as FrameworkElement;
+                FrameworkElement valueRegion = Template.FindName("PART_ValueRegion", this) as FrameworkElement;
                 FrameworkElement gaugeFill = Template.FindName("PART_FillRegion", this) as FrameworkElement;
                 Label theLabel = Template.FindName("lblCaption", this) as Label;
 
-                if (gaugeFill == null || pointer == null)
+                if (gaugeFill == null || valueRegion == null)
                     return;
 
-                pointer.Width = GenericHelperClass.GetFillRatioFromWidth(gaugeFill, Maximum, Minimum, newValue);
+                valueRegion.Width = GenericHelperClass.GetFillRatioFromWidth(gaugeFill, Maximum, Minimum, newValue);
 
                 //Update the label
                 if (theLabel != null)

@@ -57,9 +57,7 @@ namespace ZalveFen.LEDDisplays
         {
             get
             {
-                string value = "";
-                value = this.GetValue(LEDDisplayValueProperty) as string;
-                return value;
+                return this.GetValue(LEDDisplayValueProperty) as string;
             }
             set
             {

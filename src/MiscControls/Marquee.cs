@@ -229,20 +229,20 @@ namespace ZalveFen.MiscControls
 
         internal void LoadControlTemplate(string StyleName)
         {
-            ResourceDictionary d = null;
-            Stream s = null;
+            ResourceDictionary resourceDictionary = null;
+            Stream stream = null;
             try
             {
-                 s = GetType().Module.Assembly.GetManifestResourceStream("ZalveFen.MiscControls." + StyleName + ".xaml");
+                 stream = GetType().Module.Assembly.GetManifestResourceStream("ZalveFen.MiscControls." + StyleName + ".xaml");
 
-                if (s == null)
+                if (stream == null)
                     return;
 
-                d = (ResourceDictionary)XamlReader.Load(s);
-                s.Close();
+                resourceDictionary = (ResourceDictionary)XamlReader.Load(stream);
+                stream.Close();
 
-                Template = (ControlTemplate)d["ctlTemplate"];
-                _Style = (Style)d["ctlStyle"];
+                Template = (ControlTemplate)resourceDictionary["ctlTemplate"];
+                _Style = (Style)resourceDictionary["ctlStyle"];
                 
                 Style = _Style;
 
@@ -365,14 +365,14 @@ namespace ZalveFen.MiscControls
                     return;
 
                 // We use speed now
-                double d = 0;
+                double duration = 0;
 
                 if (this.MarqueeAnimationSpeed > 0)
-                    d = ((1 / Math.Abs(this.MarqueeAnimationSpeed)) * 100.0);
+                    duration = ((1 / Math.Abs(this.MarqueeAnimationSpeed)) * 100.0);
 
                 // Both animations use the same duration
-                _da1.Duration = TimeSpan.FromSeconds(d);
-                _da2.Duration = TimeSpan.FromSeconds(d);
+                _da1.Duration = TimeSpan.FromSeconds(duration);
+                _da2.Duration = TimeSpan.FromSeconds(duration);
 
                 _da2.BeginTime = TimeSpan.FromSeconds(0);
                 _da2.RepeatBehavior = RepeatBehavior.Forever;

@@ -51,7 +51,7 @@ namespace ZalveFen.MiscControls {
             Control.BorderThicknessProperty.OverrideMetadata(typeof(AnalogClock), new FrameworkPropertyMetadata(new Thickness(20.0)));
             Control.PaddingProperty.OverrideMetadata(typeof(AnalogClock), new FrameworkPropertyMetadata(new Thickness(-50.0)));
             Control.FontFamilyProperty.OverrideMetadata(typeof(AnalogClock), new FrameworkPropertyMetadata(new FontFamily("Arial")));
-            Control.FontSizeProperty.OverrideMetadata(typeof(AnalogClock), new FrameworkPropertyMetadata((double)25.0));
+            Control.FontSizeProperty.OverrideMetadata(typeof(AnalogClock), new FrameworkPropertyMetadata(25.0));
             Control.VerticalContentAlignmentProperty.OverrideMetadata(typeof(AnalogClock), new FrameworkPropertyMetadata(VerticalAlignment.Bottom));
             Control.HorizontalContentAlignmentProperty.OverrideMetadata(typeof(AnalogClock), new FrameworkPropertyMetadata(HorizontalAlignment.Center));
         }

@@ -32,7 +32,7 @@ namespace ZalveFen.MiscControls {
         }
 
         static DateTimeDisplay() {
-            UpdateRateProperty = DependencyProperty.Register("UpdateRate", typeof(double), typeof(DateTimeDisplay), new PropertyMetadata((double)50.0));
+            UpdateRateProperty = DependencyProperty.Register("UpdateRate", typeof(double), typeof(DateTimeDisplay), new PropertyMetadata(50.0));
             DateTimeFormatProperty = DependencyProperty.Register("DateTimeFormat", typeof(string), typeof(DateTimeDisplay), new PropertyMetadata("hh:mm:ss"));
             CornerRadiusProperty = DependencyProperty.Register("CornerRadius", typeof(CornerRadius), typeof(DateTimeDisplay), new PropertyMetadata(new CornerRadius(20.0)));
             InnerCornerRadiusProperty = DependencyProperty.Register("InnerCornerRadius", typeof(CornerRadius), typeof(DateTimeDisplay), new PropertyMetadata(new CornerRadius(20.0)));

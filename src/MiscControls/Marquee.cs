@@ -293,7 +293,7 @@ namespace ZalveFen.MiscControls
             if (e.Property.Equals(MarqueeItemsOrientationProperty))
             {
                   StackPanel sp = this.GetStackPanel();
-                if (sp is StackPanel) ((StackPanel)sp).Orientation = (Orientation)e.NewValue;
+                if (sp is StackPanel) sp.Orientation = (Orientation)e.NewValue;
 
                 if (this.AnimationOn)
                     // Reset Animation pointers

@@ -69,9 +69,9 @@ namespace ZalveFen.MiscControls {
                 Storyboard storyboard = new Storyboard();
 
                 DateTime now = DateTime.Now;
-                int h = ((now.Hour % 12) + this.HourOffset);
-                int m = (now.Minute);
-                int s = (now.Second);
+                int hours = ((now.Hour % 12) + this.HourOffset);
+                int minutes = (now.Minute);
+                int seconds = (now.Second);
 
                 FrameworkElement secHand = Template.FindName("SecondHand", this) as FrameworkElement;
                 FrameworkElement minHand = Template.FindName("MinuteHand", this) as FrameworkElement;
@@ -102,10 +102,10 @@ namespace ZalveFen.MiscControls {
                 minHand.BeginStoryboard(storyboard, HandoffBehavior.SnapshotAndReplace, true);
                 hourHand.BeginStoryboard(storyboard, HandoffBehavior.SnapshotAndReplace, true);
 
-                double t = ((h * 60) + m) * 60 + s;
-                storyboard.Seek(secHand, TimeSpan.FromSeconds(t), TimeSeekOrigin.BeginTime);
-                storyboard.Seek(hourHand, TimeSpan.FromSeconds(t), TimeSeekOrigin.BeginTime);
-                storyboard.Seek(minHand, TimeSpan.FromSeconds(t), TimeSeekOrigin.BeginTime);
+                double totalSeconds = ((hours * 60) + minutes) * 60 + seconds;
+                storyboard.Seek(secHand, TimeSpan.FromSeconds(totalSeconds), TimeSeekOrigin.BeginTime);
+                storyboard.Seek(hourHand, TimeSpan.FromSeconds(totalSeconds), TimeSeekOrigin.BeginTime);
+                storyboard.Seek(minHand, TimeSpan.FromSeconds(totalSeconds), TimeSeekOrigin.BeginTime);
 
             } catch (Exception) {
             }

@@ -242,21 +242,21 @@ namespace ZalveFen.Buttons
 
         internal void LoadControlTemplate(string StyleName)
         {
-            ResourceDictionary r = null;
+            ResourceDictionary rdControlStyle = null;
 
-            System.IO.Stream s = null;
+            System.IO.Stream stream = null;
             try
             {
-                s = this.GetType().Module.Assembly.GetManifestResourceStream(StyleName + ".xaml");
-                if (s == null)
+                stream = this.GetType().Module.Assembly.GetManifestResourceStream(StyleName + ".xaml");
+                if (stream == null)
                     return;
 
 
-                r = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(s);
-                s.Close();
+                rdControlStyle = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(stream);
+                stream.Close();
 
-                this.Template = (ControlTemplate)r["ctlTemplate"];
-                _Style = (Style)r["ctlStyle"];
+                this.Template = (ControlTemplate)rdControlStyle["ctlTemplate"];
+                _Style = (Style)rdControlStyle["ctlStyle"];
                 this.Style = _Style;
             }
             catch (Exception)
@@ -417,18 +417,18 @@ namespace ZalveFen.Buttons
 
         private Style ControlStyle(string StyleName)
         {
-            Style r = null;
+            Style style = null;
 
-            System.IO.Stream s = null;
+            System.IO.Stream stream = null;
             try
             {
-                s = this.GetType().Module.Assembly.GetManifestResourceStream(StyleName + ".xaml");
-                if (s == null)
+                stream = this.GetType().Module.Assembly.GetManifestResourceStream(StyleName + ".xaml");
+                if (stream == null)
                     return null;
 
-                r = System.Windows.Markup.XamlReader.Load(s) as Style;
-                s.Close();
-                return r;
+                style = System.Windows.Markup.XamlReader.Load(stream) as Style;
+                stream.Close();
+                return style;
             }
             catch (Exception e)
             {
@@ -468,8 +468,8 @@ namespace ZalveFen.Buttons
                         continue;
 
                     string cName = exportedType.UnderlyingSystemType.Name;
-                    object o = exportedType.Assembly.CreateInstance(exportedType.FullName);
-                    clist.Add(new Controls(o, cName));
+                    object oControl = exportedType.Assembly.CreateInstance(exportedType.FullName);
+                    clist.Add(new Controls(oControl, cName));
                 }
             }
 

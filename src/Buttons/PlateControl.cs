@@ -461,8 +461,7 @@ namespace ZalveFen.Buttons
             foreach (Type exportedType in exportedTypes)
             {
 
-                Type type = typeof(ButtonBase);
-                if (type.IsAssignableFrom(exportedType))
+                if (typeof(ButtonBase).IsAssignableFrom(exportedType))
                 {
                     if (exportedType.UnderlyingSystemType.Name.Contains("Base"))
                         continue;

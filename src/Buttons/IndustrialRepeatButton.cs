@@ -26,10 +26,10 @@ namespace ZalveFen.Buttons
             : base("ZalveFen.Buttons.IndustrialRepeatButton")
         {
             // The first paint waits for Loaded, when the template's border exists.
-            this.Loaded += IndustrialPushButton_Loaded;
+            this.Loaded += IndustrialRepeatButton_Loaded;
         }
 
-        void IndustrialPushButton_Loaded(object sender, RoutedEventArgs e)
+        void IndustrialRepeatButton_Loaded(object sender, RoutedEventArgs e)
         {
             UpdateBackground();
         }

@@ -61,8 +61,8 @@ namespace ZalveFen.Buttons
                 return;
             // With this as templated parent, FindName searches the applied template's names. A
             // template without that part leaves the border unpainted and raises no error.
-            Border Border = this.Template.FindName("PART_OuterBorder", this) as Border;
-            if (Border != null)
+            Border bdr = this.Template.FindName("PART_OuterBorder", this) as Border;
+            if (bdr != null)
             {
                 if (!this.IsPressed)
                 {
@@ -71,12 +71,12 @@ namespace ZalveFen.Buttons
                     // Border.Background. With the defaults, the released button shows a red to
                     // firebrick radial gradient and the pressed button a yellow-green to green
                     // one.
-                    Border.Background = PowerOffBrush;
+                    bdr.Background = PowerOffBrush;
                 }
                 else
                 {
 
-                    Border.Background = PowerOnBrush;
+                    bdr.Background = PowerOnBrush;
                 }
             }
         }

@@ -58,13 +58,13 @@ namespace ZalveFen.Buttons
                 return;
             // Yields null when the template has no element named PART_OuterBorder, and then
             // nothing is painted.
-            Border Border = this.Template.FindName("PART_OuterBorder", this) as Border;
-            if (Border != null)
+            Border bdr = this.Template.FindName("PART_OuterBorder", this) as Border;
+            if (bdr != null)
             {
                 if (!this.IsPressed)
                 {
 
-                    Border.Background = PowerOffBrush;
+                    bdr.Background = PowerOffBrush;
                 }
                 else
                 {
@@ -72,7 +72,7 @@ namespace ZalveFen.Buttons
                     // The local value assigned here overrides template and style values for that
                     // border's Background; with the defaults, a held button shows yellow-green
                     // fading to green.
-                    Border.Background = PowerOnBrush;
+                    bdr.Background = PowerOnBrush;
                 }
             }
         }

@@ -223,7 +223,7 @@ namespace ZalveFen.Keypads
 
             // Change the arrow design.
             if (e.Property == ArrowDesignProperty)
-                ChangeArrowDesign((ArrowButton.ArrowType)ArrowDesign);
+                ChangeArrowDesign(ArrowDesign);
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace ZalveFen.Keypads
             set 
             {   
                 this.SetValue(ArrowDesignProperty, value);
-                ChangeArrowDesign((ArrowButton.ArrowType)value);
+                ChangeArrowDesign(value);
             }
         }
 

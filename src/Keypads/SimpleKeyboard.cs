@@ -92,10 +92,10 @@ namespace ZalveFen.Keypads
             GradientStop white = new GradientStop(Colors.White, 0.0);
             // Solid white holds from 0 to 0.05 of the radius before fading to transparent at 1.
             GradientStop white1 = new GradientStop(Colors.White, 0.05);
-            GradientStop white15 = new GradientStop(Colors.Transparent, 1.0);
+            GradientStop transparent = new GradientStop(Colors.Transparent, 1.0);
             radialGradientBrush.GradientStops.Add(white);
             radialGradientBrush.GradientStops.Add(white1);
-            radialGradientBrush.GradientStops.Add(white15);
+            radialGradientBrush.GradientStops.Add(transparent);
 
             LinearGradientBrush linearTransparentBrush = new LinearGradientBrush();
             // Only EndPoint moves, so this gradient runs from the default top-left start to (0.4,

@@ -25,7 +25,7 @@ namespace ZalveFen.RotaryComponents
             }
             set { SetValue(StrokeThickness1Property, value); }
         }
-        public static readonly DependencyProperty StrokeThickness1Property = DependencyProperty.Register("StrokeThickness1", typeof(double), typeof(SmallFlyWheel), new PropertyMetadata((double)1.0));
+        public static readonly DependencyProperty StrokeThickness1Property = DependencyProperty.Register("StrokeThickness1", typeof(double), typeof(SmallFlyWheel), new PropertyMetadata(1.0));
 
         [Description("Get or set the background 2.")]
         [Browsable(true)]

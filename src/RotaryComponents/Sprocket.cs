@@ -27,9 +27,9 @@ namespace ZalveFen.RotaryComponents
             }
             set { SetValue(StrokeThickness1Property, value); }
         }
-        public static readonly DependencyProperty StrokeThickness1Property = DependencyProperty.Register("StrokeThickness1", typeof(double), typeof(Sprocket), new PropertyMetadata((double)1.0));
+        public static readonly DependencyProperty StrokeThickness1Property = DependencyProperty.Register("StrokeThickness1", typeof(double), typeof(Sprocket), new PropertyMetadata(1.0));
 
-        public static readonly DependencyProperty StrokeThickness2Property = DependencyProperty.Register("StrokeThickness2", typeof(double), typeof(Sprocket), new PropertyMetadata((double)3.0));
+        public static readonly DependencyProperty StrokeThickness2Property = DependencyProperty.Register("StrokeThickness2", typeof(double), typeof(Sprocket), new PropertyMetadata(3.0));
 
         [Description("Get or set the sprockets most inner border brush.")]
         [Category("Brushes")]

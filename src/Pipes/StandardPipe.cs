@@ -38,12 +38,12 @@ namespace ZalveFen.Pipes
             if (this.Template == null)
                 return;
 
-            Border b = this.Template.FindName("PART_Background", this) as Border;
-            Border p = this.Template.FindName("PART_OpacityBackground", this) as Border;
-            if (b != null && p != null)
+            Border borderBackground = this.Template.FindName("PART_Background", this) as Border;
+            Border borderOpacityBackground = this.Template.FindName("PART_OpacityBackground", this) as Border;
+            if (borderBackground != null && borderOpacityBackground != null)
             {
-                b.BorderThickness = new Thickness(this.StrokeThickness, this.StrokeThickness, this.StrokeThickness, this.StrokeThickness);
-                p.BorderThickness = new Thickness(this.StrokeThickness, this.StrokeThickness, this.StrokeThickness, this.StrokeThickness);
+                borderBackground.BorderThickness = new Thickness(this.StrokeThickness, this.StrokeThickness, this.StrokeThickness, this.StrokeThickness);
+                borderOpacityBackground.BorderThickness = new Thickness(this.StrokeThickness, this.StrokeThickness, this.StrokeThickness, this.StrokeThickness);
             }
         }
     }

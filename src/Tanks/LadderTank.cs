@@ -20,10 +20,10 @@ namespace ZalveFen.Tanks
     /// </summary>
     public LadderTank() : base("ZalveFen.Tanks.LadderTank")
     {
-      Loaded += new RoutedEventHandler(IndicatorTank_Loaded);      
+      Loaded += new RoutedEventHandler(LadderTank_Loaded);      
     }
 
-    private void IndicatorTank_Loaded(object sender, RoutedEventArgs e)
+    private void LadderTank_Loaded(object sender, RoutedEventArgs e)
     {
       ChangeValue(Value);
       ChangeStrokeThickness();

@@ -88,15 +88,15 @@ namespace ZalveFen.Tanks
 		{
 			try
 			{
-				System.Windows.Media.Animation.DoubleAnimation D1 = new System.Windows.Media.Animation.DoubleAnimation
+				System.Windows.Media.Animation.DoubleAnimation SpinAnimation = new System.Windows.Media.Animation.DoubleAnimation
 				{
 					From = 0,
 					To = 360,
 					RepeatBehavior = System.Windows.Media.Animation.RepeatBehavior.Forever
 				};
 
-				Shape BottomBlade = Template.FindName("PART_BladeLeft", this) as Shape;
-				Shape BottomBladeOpacity = Template.FindName("PART_BladeLeftOpacity", this) as Shape;
+				Shape LeftBlade = Template.FindName("PART_BladeLeft", this) as Shape;
+				Shape LeftBladeOpacity = Template.FindName("PART_BladeLeftOpacity", this) as Shape;
 				Shape RightBlade = Template.FindName("PART_BladeRight", this) as Shape;
 				Shape RightBladeOpacity = Template.FindName("PART_BladeRightOpacity", this) as Shape;
 
@@ -107,30 +107,30 @@ namespace ZalveFen.Tanks
 					if (Delay < .5)
 						Delay = 0;
 
-					D1.Duration = new Duration(TimeSpan.FromMilliseconds(Delay));
+					SpinAnimation.Duration = new Duration(TimeSpan.FromMilliseconds(Delay));
 
 					System.Windows.Media.RotateTransform Rotate1 = new System.Windows.Media.RotateTransform(0, 0, RightBlade.ActualHeight / 2);
-					Rotate1.BeginAnimation(System.Windows.Media.RotateTransform.AngleProperty, D1);
+					Rotate1.BeginAnimation(System.Windows.Media.RotateTransform.AngleProperty, SpinAnimation);
 					RightBlade.RenderTransform = Rotate1;
 
 					System.Windows.Media.RotateTransform Rotate1b = new System.Windows.Media.RotateTransform(0, 0, RightBladeOpacity.ActualHeight / 2);
-					Rotate1b.BeginAnimation(System.Windows.Media.RotateTransform.AngleProperty, D1);
+					Rotate1b.BeginAnimation(System.Windows.Media.RotateTransform.AngleProperty, SpinAnimation);
 					RightBladeOpacity.RenderTransform = Rotate1b;
 
-					System.Windows.Media.RotateTransform Rotate2 = new System.Windows.Media.RotateTransform(0, BottomBlade.ActualWidth, BottomBlade.ActualHeight / 2);
-					Rotate2.BeginAnimation(System.Windows.Media.RotateTransform.AngleProperty, D1);
-					BottomBlade.RenderTransform = Rotate2;
+					System.Windows.Media.RotateTransform Rotate2 = new System.Windows.Media.RotateTransform(0, LeftBlade.ActualWidth, LeftBlade.ActualHeight / 2);
+					Rotate2.BeginAnimation(System.Windows.Media.RotateTransform.AngleProperty, SpinAnimation);
+					LeftBlade.RenderTransform = Rotate2;
 
-					System.Windows.Media.RotateTransform Rotate2b = new System.Windows.Media.RotateTransform(0, BottomBladeOpacity.ActualWidth, BottomBladeOpacity.ActualHeight / 2);
-					Rotate2b.BeginAnimation(System.Windows.Media.RotateTransform.AngleProperty, D1);
-					BottomBladeOpacity.RenderTransform = Rotate2b;
+					System.Windows.Media.RotateTransform Rotate2b = new System.Windows.Media.RotateTransform(0, LeftBladeOpacity.ActualWidth, LeftBladeOpacity.ActualHeight / 2);
+					Rotate2b.BeginAnimation(System.Windows.Media.RotateTransform.AngleProperty, SpinAnimation);
+					LeftBladeOpacity.RenderTransform = Rotate2b;
 				}
 				else
 				{
 					RightBlade.RenderTransform = System.Windows.Media.Transform.Identity;
 					RightBladeOpacity.RenderTransform = System.Windows.Media.Transform.Identity;
-					BottomBlade.RenderTransform = System.Windows.Media.Transform.Identity;
-					BottomBladeOpacity.RenderTransform = System.Windows.Media.Transform.Identity;
+					LeftBlade.RenderTransform = System.Windows.Media.Transform.Identity;
+					LeftBladeOpacity.RenderTransform = System.Windows.Media.Transform.Identity;
 				}
 			}
 			catch(Exception) { }

@@ -41,10 +41,10 @@ namespace ZalveFen.Sliders
 
 			// Some stops go into more than one brush below. The black stop at offset 1 appears in
 			// both the track background and the glare.
-			var ThumbBorderBrushStop2 = new GradientStop(Colors.Black, 1);
+			var blackStop1 = new GradientStop(Colors.Black, 1);
 			var InnerBorderBrushStop1 = new GradientStop(Colors.White, 1);
 			var InnerBorderBrushStop2 = new GradientStop(Colors.Black, 0);
-			var glareBrushStop2 = new GradientStop(Colors.DarkGray, 0.5);
+			var darkGrayStop = new GradientStop(Colors.DarkGray, 0.5);
 			var glareBrushStop1 = new GradientStop(Colors.White, 0);
 
 
@@ -58,8 +58,8 @@ namespace ZalveFen.Sliders
 			var TrackBackground = new LinearGradientBrush();
 			TrackBackground.Opacity = 0.5;
 			TrackBackground.StartPoint = new Point(0, 1);
-			TrackBackground.GradientStops.Add(glareBrushStop2);
-			TrackBackground.GradientStops.Add(ThumbBorderBrushStop2);
+			TrackBackground.GradientStops.Add(darkGrayStop);
+			TrackBackground.GradientStops.Add(blackStop1);
 			TrackBackground.GradientStops.Add(InnerBorderBrushStop2);
 
 
@@ -72,7 +72,7 @@ namespace ZalveFen.Sliders
 			glare.RadiusY = 1.5;
 			glare.GradientOrigin = new Point(0.2, 0.2);
 			glare.GradientStops.Add(glareBrushStop1);
-			glare.GradientStops.Add(ThumbBorderBrushStop2);
+			glare.GradientStops.Add(blackStop1);
 
 
 			// OverrideMetadata changes only the defaults seen by FaderSlider and its subclasses.

@@ -50,10 +50,10 @@ namespace ZalveFen.Sliders
 			// brush and the glare, and the black stop at 1 is used by both the track brush and the
 			// glare.
 			var trackBackgorundStop1 = new GradientStop(Colors.Black, 0);
-			var thumbBackgorundStop2 = new GradientStop(Colors.Black, 1);
+			var blackStop1 = new GradientStop(Colors.Black, 1);
 			var thumbBackgorundStop1 = new GradientStop(Colors.White, 0);
-			var glareBrushStop2 = new GradientStop(Colors.DarkRed, 0.6);
-			var glareBrushStop3 = new GradientStop(Colors.DimGray, 0.5);
+			var darkRedStop = new GradientStop(Colors.DarkRed, 0.6);
+			var dimGrayStop = new GradientStop(Colors.DimGray, 0.5);
 
 
 			// EndPoint (1,0) with the default StartPoint (0,0) runs the thumb gradient left to
@@ -61,13 +61,13 @@ namespace ZalveFen.Sliders
 			var thumbBackgorundBrush = new LinearGradientBrush();
 			thumbBackgorundBrush.EndPoint = new Point(1, 0);
 			thumbBackgorundBrush.GradientStops.Add(thumbBackgorundStop1);
-			thumbBackgorundBrush.GradientStops.Add(glareBrushStop2);
+			thumbBackgorundBrush.GradientStops.Add(darkRedStop);
 
 			// Uses the default diagonal direction, with black at 0, dim gray at 0.5 and black at
 			// 1, so the track is lighter in the middle.
 			var trackBackgorundBrush = new LinearGradientBrush();
-			trackBackgorundBrush.GradientStops.Add(glareBrushStop3);
-			trackBackgorundBrush.GradientStops.Add(thumbBackgorundStop2);
+			trackBackgorundBrush.GradientStops.Add(dimGrayStop);
+			trackBackgorundBrush.GradientStops.Add(blackStop1);
 			trackBackgorundBrush.GradientStops.Add(trackBackgorundStop1);
 
 			// Uses the same geometry and opacity as the fader's glare, a 20% white-to-black
@@ -79,7 +79,7 @@ namespace ZalveFen.Sliders
 			glareBrush.RadiusY = 1.5;
 			glareBrush.GradientOrigin = new Point(0.2, 0.2);
 			glareBrush.GradientStops.Add(thumbBackgorundStop1);
-			glareBrush.GradientStops.Add(thumbBackgorundStop2);
+			glareBrush.GradientStops.Add(blackStop1);
 
 
 			TrackBackgroundProperty.OverrideMetadata(typeof (SimpleSlider),

@@ -45,23 +45,23 @@ namespace ZalveFen.Sliders
             var whiteStop2 = new GradientStop(Colors.White, 1);
             var blackStop2 = new GradientStop(Colors.Black, 0);
             var whiteStop3 = new GradientStop(Colors.White, 0);
-            var whiteStop5 = new GradientStop(Colors.Gray, 0);
-            var blackStop4 = new GradientStop(Colors.DarkGray, 0.4);
+            var grayStop = new GradientStop(Colors.Gray, 0);
+            var darkGrayStop = new GradientStop(Colors.DarkGray, 0.4);
             var blackStop5 = new GradientStop(Colors.Black, 0.6);
             var silverStop = new GradientStop(Colors.Silver, 0);
 
 
             // With the default start (0,0) and end (1,1), this runs diagonally from black at the
             // top-left to white at the bottom-right. It becomes the InnerBorderBrush default.
-            var TrackBorderBackground = new LinearGradientBrush();
-            TrackBorderBackground.GradientStops.Add(whiteStop2);
-            TrackBorderBackground.GradientStops.Add(blackStop2);
+            var innerBorderBrush = new LinearGradientBrush();
+            innerBorderBrush.GradientStops.Add(whiteStop2);
+            innerBorderBrush.GradientStops.Add(blackStop2);
 
             // Gray at offset 0 fades to black at offset 1 along the same diagonal, and serves as
             // the default track fill.
             var trackBackground = new LinearGradientBrush();
             trackBackground.GradientStops.Add(blackStop1);
-            trackBackground.GradientStops.Add(whiteStop5);
+            trackBackground.GradientStops.Add(grayStop);
 
             // White at the top-left to black at the bottom-right, the opposite direction to the
             // inner border brush.
@@ -108,13 +108,13 @@ namespace ZalveFen.Sliders
                 GradientOrigin = new Point(0.3, 0.3),
             };
 
-            thumbBorderBrush.GradientStops.Add(blackStop4);
+            thumbBorderBrush.GradientStops.Add(darkGrayStop);
             thumbBorderBrush.GradientStops.Add(blackStop5);
 
 
             // These overrides change the defaults only for this type and its subclasses; other
             // SliderBase types keep theirs.
-            InnerBorderBrushProperty.OverrideMetadata(typeof(SphericalSlider), new PropertyMetadata(TrackBorderBackground));
+            InnerBorderBrushProperty.OverrideMetadata(typeof(SphericalSlider), new PropertyMetadata(innerBorderBrush));
             TrackBackgroundProperty.OverrideMetadata(typeof(SphericalSlider), new PropertyMetadata(trackBackground));
             TrackBorderBrushProperty.OverrideMetadata(typeof(SphericalSlider), new PropertyMetadata(trackBorderBrush));
             // Square track corners by default.

@@ -233,8 +233,8 @@ namespace ZalveFen.Sliders
 					var part_Track = Template.FindName("PART_Track",
 					                                    this) as Track;
 
-					var track = Template.FindName("brdrTrack",
-					                              this) as Border;
+					var brdrTrack = Template.FindName("brdrTrack",
+					                                  this) as Border;
 
 					if (grid == null)
 						return;
@@ -249,7 +249,7 @@ namespace ZalveFen.Sliders
 
 							part_Track.Margin = new Thickness(2, 0, 2, 0);
 
-							track.Margin = new Thickness(16.8, 8, 16.8, 8);
+							brdrTrack.Margin = new Thickness(16.8, 8, 16.8, 8);
 
 							grid.RowDefinitions[2].Height = new GridLength(1, GridUnitType.Star);
 						}
@@ -259,7 +259,7 @@ namespace ZalveFen.Sliders
 
 							part_Track.Margin = new Thickness(0, 2, 0, 2);
 
-							track.Margin = new Thickness(8, 16.8, 8, 16.8);
+							brdrTrack.Margin = new Thickness(8, 16.8, 8, 16.8);
 
 							grid.ColumnDefinitions[2].Width = new GridLength(1, GridUnitType.Star);
 						}
@@ -274,7 +274,7 @@ namespace ZalveFen.Sliders
 
 							part_Track.Margin = new Thickness(2, 0, 2, 10);
 
-							track.Margin = new Thickness(16.8, 8, 16.8, 18);
+							brdrTrack.Margin = new Thickness(16.8, 8, 16.8, 18);
 
 							grid.RowDefinitions[2].Height = new GridLength(0);
 						}
@@ -284,7 +284,7 @@ namespace ZalveFen.Sliders
 
 							part_Track.Margin = new Thickness(0, 2, 10, 2);
 
-							track.Margin = new Thickness(8, 16.8, 18, 16.8);
+							brdrTrack.Margin = new Thickness(8, 16.8, 18, 16.8);
 
 							grid.ColumnDefinitions[2].Width = new GridLength(0);
 						}
@@ -299,7 +299,7 @@ namespace ZalveFen.Sliders
 
 							part_Track.Margin = new Thickness(2, 10, 2, 0);
 
-							track.Margin = new Thickness(16.8, 18, 16.8, 8);
+							brdrTrack.Margin = new Thickness(16.8, 18, 16.8, 8);
 
 							grid.RowDefinitions[2].Height = new GridLength(1, GridUnitType.Star);
 						}
@@ -309,7 +309,7 @@ namespace ZalveFen.Sliders
 
 							part_Track.Margin = new Thickness(0, 2, 0, 2);
 
-							track.Margin = new Thickness(8, 16.8, 8, 16.8);
+							brdrTrack.Margin = new Thickness(8, 16.8, 8, 16.8);
 
 							grid.ColumnDefinitions[2].Width = new GridLength(1, GridUnitType.Star);
 						}
@@ -326,7 +326,7 @@ namespace ZalveFen.Sliders
 
 							part_Track.Margin = new Thickness(2, 0, 2, 0);
 
-							track.Margin = new Thickness(16.8, 8, 16.8, 8);
+							brdrTrack.Margin = new Thickness(16.8, 8, 16.8, 8);
 
 							grid.RowDefinitions[2].Height = new GridLength(0);
 						}
@@ -336,7 +336,7 @@ namespace ZalveFen.Sliders
 
 							part_Track.Margin = new Thickness(0, 2, 0, 2);
 
-							track.Margin = new Thickness(8, 16.8, 8, 16.8);
+							brdrTrack.Margin = new Thickness(8, 16.8, 8, 16.8);
 
 							grid.ColumnDefinitions[2].Width = new GridLength(0);
 						}

@@ -60,13 +60,10 @@ namespace ZalveFen.Common.HelperClasses
 
         public static Stream GetImageStreamFromName(string Name)
         {
-            Stream stream = null;
             // The resource is looked up in the assembly holding this class, not the caller's; a
             // missing name returns null.
             string fullimagepath = "ZalvaTra.Resources.Images."+Name;
-            stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(fullimagepath);
-            
-            return stream;
+            return System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(fullimagepath);
         }
         public static double GetFillRatio(FrameworkElement fwElement, double maximum, double minimum, double newValue)
         {
@@ -104,9 +101,7 @@ namespace ZalveFen.Common.HelperClasses
             // Not clamped: with maxRange 270, minimum 0 and maximum 100, value 50 gives 135 and
             // value 120 gives 324.
             double fillRatio = (newValue - minimum) / (maximum - minimum);
-            double rotationRatio = maxRange * fillRatio;
-
-            return rotationRatio;
+            return maxRange * fillRatio;
         }
 
         /// <summary>
@@ -115,15 +110,11 @@ namespace ZalveFen.Common.HelperClasses
         /// </summary>
         public static double CalculateValue(double minValue,double maxValue, double currentValue)
         {
-            double val = double.NaN;
-
             // get pct
             double range = maxValue - minValue;
             double theVal = currentValue - minValue;
 
-            val = theVal / range;
-
-            return val;
+            return theVal / range;
         }
         public static double GetSliderRatio(double minimum, double maximum, double gaugeRangeMax, double gaugeRangeMin, double thumbTop)
         {

@@ -118,13 +118,13 @@ namespace ZalveFen.Common.HelperClasses
         }
         public static double GetSliderRatio(double minimum, double maximum, double gaugeRangeMax, double gaugeRangeMin, double thumbTop)
         {
-            double Height = maximum - minimum;
+            double valueRange = maximum - minimum;
             // gaugeRangeMin is the canvas position that maps to minimum, so canvasRatio is pixels
             // per value unit and the result is measured up from minimum. With minimum 0, maximum
             // 100, gaugeRangeMin 200, gaugeRangeMax 0 and thumbTop 150, the ratio is 2 and the
             // result is (200-150)/2 = 25.
             double gaugeRange = gaugeRangeMin - gaugeRangeMax;
-            double canvasRatio = gaugeRange / Height;
+            double canvasRatio = gaugeRange / valueRange;
             double newValue = ConvertCanvasValue(gaugeRangeMin, canvasRatio, thumbTop);
 
             return newValue;
@@ -175,10 +175,10 @@ namespace ZalveFen.Common.HelperClasses
 
             return tmp;
         }
-        private static double ConvertCanvasValue(double rangeMin, double canvasValue, double thumbTop)
+        private static double ConvertCanvasValue(double rangeMin, double canvasRatio, double thumbTop)
         {
-            double num = rangeMin - thumbTop;
-            double slideValue = num / canvasValue;
+            double thumbOffset = rangeMin - thumbTop;
+            double slideValue = thumbOffset / canvasRatio;
 
             return slideValue;
         }

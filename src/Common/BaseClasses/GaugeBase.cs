@@ -105,7 +105,7 @@ namespace ZalveFen.Common.BaseClasses
             set
             {
                 SetValue(ValueProperty, value);
-                ChangeValue((double)value);
+                ChangeValue(value);
             }
         }
 

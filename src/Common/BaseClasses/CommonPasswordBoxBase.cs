@@ -433,17 +433,17 @@ namespace ZalveFen.Common.BaseClasses
         internal void LoadControlTemplate(string StyleName)
         {
             ResourceDictionary resourceDictionary = null;
-            Stream s = null;
+            Stream stream = null;
 
             try
             {
-                s = this.GetType().Module.Assembly.GetManifestResourceStream("ZalveFen.InputControls." + StyleName + ".xaml");
+                stream = this.GetType().Module.Assembly.GetManifestResourceStream("ZalveFen.InputControls." + StyleName + ".xaml");
                 //the manifest/file stream indexing is case sensitive.
-                if (s == null) return;
+                if (stream == null) return;
 
                 // Opening the xaml file that will create the skined control
-                resourceDictionary = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(s);
-                s.Close();
+                resourceDictionary = (ResourceDictionary)System.Windows.Markup.XamlReader.Load(stream);
+                stream.Close();
 
                 Template = (ControlTemplate)resourceDictionary["ctlTemplate"];
                 _Style = (Style)resourceDictionary["ctlStyle"];

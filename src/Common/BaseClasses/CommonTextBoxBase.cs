@@ -299,8 +299,8 @@ namespace ZalveFen.Common.BaseClasses
 
             if (ReferenceEquals(dp, Control.StyleProperty))
             {
-                Style s = GetValue(Control.StyleProperty) as Style;
-                if (ReferenceEquals(_Style, s))
+                Style style = GetValue(Control.StyleProperty) as Style;
+                if (ReferenceEquals(_Style, style))
                     return false;
             }
 

@@ -59,14 +59,14 @@ namespace ZalveFen.Common.BaseClasses
         internal void LoadControlTemplate(string StyleName)
         {
             ResourceDictionary rdControlStyle = null;
-            Stream s = null;
+            Stream stream = null;
             try
             {
                 // GetType() makes the lookup use the derived control's assembly, so each control's
                 // XAML must be embedded there under exactly StyleName + ".xaml"; a missing
                 // resource returns quietly.
-                s = this.GetType().Module.Assembly.GetManifestResourceStream(StyleName + ".xaml");
-                if (s == null)
+                stream = this.GetType().Module.Assembly.GetManifestResourceStream(StyleName + ".xaml");
+                if (stream == null)
                 {
                     return;
                 }
@@ -75,8 +75,8 @@ namespace ZalveFen.Common.BaseClasses
                 {
                    
                     System.Windows.Markup.ParserContext pc = new System.Windows.Markup.ParserContext();
-                    rdControlStyle = (ResourceDictionary) XamlReader.Load(s, pc);
-                    s.Close();
+                    rdControlStyle = (ResourceDictionary) XamlReader.Load(stream, pc);
+                    stream.Close();
 
                     // A missing key yields null and clears Template. A root that is not a
                     // ResourceDictionary throws and lands in the catch below.
@@ -101,8 +101,8 @@ namespace ZalveFen.Common.BaseClasses
             
             if (dp == FrameworkElement.StyleProperty)
             {
-                Style s = GetValue(FrameworkElement.StyleProperty) as Style;
-                if (_Style == s) return false;
+                Style style = GetValue(FrameworkElement.StyleProperty) as Style;
+                if (_Style == style) return false;
             }
 
             return base.ShouldSerializeProperty(dp);

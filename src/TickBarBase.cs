@@ -280,12 +280,12 @@ namespace ZalveFen
         {
             string[] dValues = dCollectionString.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
             DoubleCollection dCollection = new DoubleCollection();
-            double d;
+            double tick;
 
             if (dValues.Length > 0)
             {
                 for (int i = 0; i < dValues.Length; i++)
-                    if (Double.TryParse(dValues[i], out d)) dCollection.Add(d);
+                    if (Double.TryParse(dValues[i], out tick)) dCollection.Add(tick);
             }
             return dCollection;
         }

@@ -26,10 +26,10 @@ namespace ZalveFen.Common.BaseClasses
                 doubleAnimation.From = 0;
                 doubleAnimation.To = 360;
                 doubleAnimation.RepeatBehavior = System.Windows.Media.Animation.RepeatBehavior.Forever;
-                FrameworkElement f = this.Template.FindName("PART_Blades", this) as FrameworkElement;
-                System.Windows.Controls.Canvas canvas = f == null ? null : f.Parent as System.Windows.Controls.Canvas;
+                FrameworkElement bladesElem = this.Template.FindName("PART_Blades", this) as FrameworkElement;
+                System.Windows.Controls.Canvas canvas = bladesElem == null ? null : bladesElem.Parent as System.Windows.Controls.Canvas;
 
-                if (f != null)
+                if (bladesElem != null)
                 {
                     if (this.RotationSpeed != double.NaN && this.RotationSpeed > 0)
                     {
@@ -38,12 +38,12 @@ namespace ZalveFen.Common.BaseClasses
                         if (duration < 0.5)
                             duration = 0.0;
                         doubleAnimation.Duration = new Duration(TimeSpan.FromMilliseconds(duration));
-                        System.Windows.Media.RotateTransform rt = new System.Windows.Media.RotateTransform(0.0, f.ActualWidth / 2, f.ActualHeight / 2);
+                        System.Windows.Media.RotateTransform rt = new System.Windows.Media.RotateTransform(0.0, bladesElem.ActualWidth / 2, bladesElem.ActualHeight / 2);
                         rt.BeginAnimation(System.Windows.Media.RotateTransform.AngleProperty, doubleAnimation);
-                        f.RenderTransform = rt;
+                        bladesElem.RenderTransform = rt;
                     }
                     else
-                        f.RenderTransform = System.Windows.Media.Transform.Identity;
+                        bladesElem.RenderTransform = System.Windows.Media.Transform.Identity;
                 }
             }
             catch (Exception)

@@ -227,10 +227,10 @@ namespace ZalveFen.Common.Primitives
 
         private System.Windows.Data.Binding SetBinding(Object Source, DependencyProperty SourceProperty)
         {
-            System.Windows.Data.Binding b = new Binding();
-            b.Source = Source;
-            b.Path = new PropertyPath(SourceProperty);
-            return b;
+            System.Windows.Data.Binding binding = new Binding();
+            binding.Source = Source;
+            binding.Path = new PropertyPath(SourceProperty);
+            return binding;
         }
         #endregion Private Functions
 

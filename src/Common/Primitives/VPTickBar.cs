@@ -30,30 +30,30 @@ namespace ZalveFen.Common.Primitives
         #region Private Functions
         private Style CreateStyle()
         {
-            Style s = new Style();
-            s.TargetType = this.GetType();
+            Style style = new Style();
+            style.TargetType = this.GetType();
             Setter propOne = new Setter(TemplateProperty, CreateControlTemplate());
-            s.Setters.Add(propOne);
+            style.Setters.Add(propOne);
 
             propOne = new Setter(MaximumProperty, 100.0);
-            s.Setters.Add(propOne);
+            style.Setters.Add(propOne);
 
             propOne = new Setter(MinimumProperty, 0.0);
-            s.Setters.Add(propOne);
+            style.Setters.Add(propOne);
 
             propOne = new Setter(FillProperty, Brushes.Black);
-            s.Setters.Add(propOne);
+            style.Setters.Add(propOne);
 
             propOne = new Setter(TickFrequencyProperty, 1.0);
-            s.Setters.Add(propOne);
+            style.Setters.Add(propOne);
 
             propOne = new Setter(TicksProperty, "");
-            s.Setters.Add(propOne);
+            style.Setters.Add(propOne);
 
             propOne = new Setter(PlacementProperty, TickBarPlacement.Right);
-            s.Setters.Add(propOne);
+            style.Setters.Add(propOne);
 
-            return s;
+            return style;
         }
 
 

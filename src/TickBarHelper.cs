@@ -14,8 +14,8 @@ class TickBarHelper
     public static int NumberOfLabels(double tickFreq, double min, double max)
     {
         double Range = max - min;
-        double RMiddle = Range / tickFreq;
-        return (int)Math.Round(RMiddle);
+        double Intervals = Range / tickFreq;
+        return (int)Math.Round(Intervals);
     }
 
     public static bool IsDivisable(double tickFreq, double min, double max)

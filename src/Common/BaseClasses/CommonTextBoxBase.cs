@@ -406,7 +406,7 @@ namespace ZalveFen.Common.BaseClasses
         private void SetIndicatorBorderSize(double size)
         {
             Border bdr = FocusBorder();
-            bool storyboard = false;
+            bool borderWasHidden = false;
 
             if (bdr == null || FocusBorderThickness.Left == 0) return;
 
@@ -417,7 +417,7 @@ namespace ZalveFen.Common.BaseClasses
             if (size == 1)
             {
                 if (bdr.BorderThickness.Left == 0)
-                    storyboard = true;
+                    borderWasHidden = true;
 
                 bdr.BorderThickness = new Thickness(FocusBorderThickness.Left <= 2 ? 1 : FocusBorderThickness.Left - 2,
                                                     FocusBorderThickness.Top <= 2 ? 1 : FocusBorderThickness.Top - 2,
@@ -431,14 +431,14 @@ namespace ZalveFen.Common.BaseClasses
             else
             {
                 if (bdr.BorderThickness.Left == 0)
-                    storyboard = true;
+                    borderWasHidden = true;
 
                 bdr.BorderThickness = FocusBorderThickness;
             }
 
 
             //Fade the ring in 0.5 seconds
-            if (storyboard)
+            if (borderWasHidden)
             {
                 if (bdr.BorderBrush.IsSealed)
                     bdr.BorderBrush = bdr.BorderBrush.Clone();

@@ -124,7 +124,7 @@ namespace ZalveFen.LinearGauges
             {
                 return ;
             }
-            FrameworkElement valueRegion = Template.FindName("PART_ValueRegion", this) as FrameworkElement; ;
+            FrameworkElement valueRegion = Template.FindName("PART_ValueRegion", this) as FrameworkElement;
             FrameworkElement fillRegion = Template.FindName("PART_FillRegion", this) as FrameworkElement;
             
 
@@ -152,7 +152,7 @@ namespace ZalveFen.LinearGauges
             if (Minimum > newValue)
                 newValue = Minimum;
                 
-            FrameworkElement valueRegion = Template.FindName("PART_ValueRegion", this) as FrameworkElement; ;
+            FrameworkElement valueRegion = Template.FindName("PART_ValueRegion", this) as FrameworkElement;
             FrameworkElement fillRegion = Template.FindName("PART_FillRegion", this) as FrameworkElement;
             VPTickBar left = Template.FindName("tickLeft", this) as VPTickBar;
             VPTickBar right = Template.FindName("tickRight", this) as VPTickBar;

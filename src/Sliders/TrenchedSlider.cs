@@ -87,7 +87,7 @@ namespace ZalveFen.Sliders
             glareBrush.GradientStops.Add(blackStop2);
 
             // Default diagonal from white at the top-left to black at the bottom-right.
-            var thumbBackground = new LinearGradientBrush(); ;
+            var thumbBackground = new LinearGradientBrush();
             thumbBackground.GradientStops.Add(whiteStop1);
             thumbBackground.GradientStops.Add(blackStop2);
 

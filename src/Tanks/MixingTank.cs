@@ -14,7 +14,7 @@ namespace ZalveFen.Tanks
 			"Background1",
 			typeof(System.Windows.Media.Brush),
 			typeof(ZalveFen.Tanks.MixingTank),
-			new System.Windows.PropertyMetadata((System.Windows.Media.Brush)new SolidColorBrush(Colors.Orange)));
+			new System.Windows.PropertyMetadata(new SolidColorBrush(Colors.Orange)));
 		[System.ComponentModel.Category("Brushes"), System.ComponentModel.Description("Get or set the background 1."), System.ComponentModel.Browsable(true)]
 		public System.Windows.Media.Brush Background1
 		{
@@ -26,7 +26,7 @@ namespace ZalveFen.Tanks
 			"Background2",
 			typeof(System.Windows.Media.Brush),
 			typeof(ZalveFen.Tanks.MixingTank),
-			new System.Windows.PropertyMetadata((System.Windows.Media.Brush)new SolidColorBrush(Colors.LightGray)));
+			new System.Windows.PropertyMetadata(new SolidColorBrush(Colors.LightGray)));
 		[System.ComponentModel.Category("Brushes"), System.ComponentModel.Description("Get or set the background 2."), System.ComponentModel.Browsable(true)]
 		public System.Windows.Media.Brush Background2
 		{

@@ -179,7 +179,6 @@ namespace ZalveFen
         public void RefreshLayout()
         {
             UniformGrid uGrid = Template.FindName("UniGrid", this) as UniformGrid;
-            TickBar tb = Template.FindName("vpTB", this) as TickBar;
             if (uGrid == null) return;
 
             uGrid.RenderTransform = null;

@@ -86,8 +86,6 @@ namespace ZalveFen.Common.BaseClasses
 
                  if (bladesElem != null)
                  {
-                     Canvas parentCanvas = bladesElem.Parent as Canvas;
-
                      if (MotorSpeed != double.NaN && MotorSpeed > 0)
                      {
                          double durationTime = (1 / (Math.Abs(MotorSpeed)) * 100000);

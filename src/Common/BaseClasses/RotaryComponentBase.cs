@@ -27,7 +27,6 @@ namespace ZalveFen.Common.BaseClasses
                 doubleAnimation.To = 360;
                 doubleAnimation.RepeatBehavior = System.Windows.Media.Animation.RepeatBehavior.Forever;
                 FrameworkElement bladesElem = this.Template.FindName("PART_Blades", this) as FrameworkElement;
-                System.Windows.Controls.Canvas canvas = bladesElem == null ? null : bladesElem.Parent as System.Windows.Controls.Canvas;
 
                 if (bladesElem != null)
                 {
